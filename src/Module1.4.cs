@@ -1,0 +1,785 @@
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Undoes the transform tagged pcType 61 in place, one sample per index over im-&gt;height
+    /// entries of each of the three arrays. Green is rebuilt first, then blue and red from it, so
+    /// the writes must stay in this order. Runs only for version 3 or later and leaves the image
+    /// untouched otherwise.
+    /// </summary>
+    internal static unsafe void _A5_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 61)
+        {
+            // Midpoint used to re-centre the two difference channels, one below half the range of
+            // pcSigBits bits. Example: with pcSigBits 9, offset is (1 << 8) - 1 = 255.
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                // Red's difference is corrected by half of blue's difference before use, so this
+                // line must come after t3 is centred and before red is written.
+                t4 += (t3 >> 1);
+                *(g_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                i += 1;
+            }
+            // After the loop the image is marked as plain RGB with one fewer significant bit, so
+            // any later call with the same image fails the pcType check and does nothing.
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Undoes transform 61 like _A5_12toRGB but builds red straight from the first component and
+    /// t4, without the half-blue correction. Both methods accept the same pcType, so the caller
+    /// picks which one runs.
+    /// </summary>
+    internal static unsafe void A5_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset, t1, t2, t3, t4;
+
+        if (im->version >= 3 && im->pcType == 61)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                // t1 is copied before r_ptr is overwritten on the next line, because green is
+                // derived from the original first component after that.
+                t2 = t1;
+                *(r_ptr + i) = (uint)(t4 + t2);
+                *(g_ptr + i) = (uint)(t2 - (t3 >> 1));
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 50: green is taken as the first component minus half of blue's
+    /// difference, then red and blue are added back onto green.
+    /// </summary>
+    internal static unsafe void A5_1toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 50)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                *(g_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 63 with red as the base channel and green's difference stored with its
+    /// sign flipped.
+    /// </summary>
+    internal static unsafe void A6_2toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 63)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                // Negating before adding the offset recovers a difference stored as offset minus
+                // value. Example: stored 200 with offset 255 gives 55.
+                t4 = -t4;
+                t4 += offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                *(r_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(g_ptr + i) = (uint)t4 + *(r_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 52 with blue as the base; here the third component is the sign-flipped
+    /// difference.
+    /// </summary>
+    internal static unsafe void A5_3toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 52)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 = -t3;
+                t3 += offset;
+                *(b_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(b_ptr + i);
+                *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 53: blue's difference is corrected by a quarter of red's difference
+    /// before green is rebuilt.
+    /// </summary>
+    internal static unsafe void A5_4toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 53)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                // The shift works on the signed value, so a negative t4 rounds toward minus
+                // infinity. Example: -5 >> 2 is -2.
+                t3 += (t4 >> 2);
+                *(g_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 66: red is the base, green is sign-flipped, and the blue difference gets
+    /// a quarter of green's.
+    /// </summary>
+    internal static unsafe void A6_5toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 66)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 = -t4;
+                t4 += offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 2);
+                *(r_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(g_ptr + i) = (uint)t4 + *(r_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 55: blue is the base, with the quarter step taken from red's difference.
+    /// </summary>
+    internal static unsafe void A5_6toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 55)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 2);
+                *(b_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(b_ptr + i);
+                *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 44: red's difference is corrected by a quarter of blue's difference, and
+    /// green is then found from half of red's.
+    /// </summary>
+    internal static unsafe void A4_7toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 44)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t4 += (t3 >> 2);
+                *(g_ptr + i) = (uint)(t1 - (t4 >> 1));
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 69: blue is the base and the sign-flipped difference is held in t3.
+    /// </summary>
+    internal static unsafe void A6_8toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 69)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 = -t3;
+                t3 += offset;
+                t4 += (t3 >> 2);
+                *(b_ptr + i) = (uint)(t1 - (t4 >> 1));
+                *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
+                *(r_ptr + i) = (uint)t4 + *(b_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 46: red is the base. The difference built from the first component is
+    /// added to green, and the sign-flipped value goes to blue.
+    /// </summary>
+    internal static unsafe void A4_9toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 46)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 = -t4;
+                t4 += offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 2);
+                *(r_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(g_ptr + i) = (uint)t3 + *(r_ptr + i);
+                *(b_ptr + i) = (uint)t4 + *(r_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 59: like A5_4toRGB but blue's difference is corrected by half of red's
+    /// instead of a quarter.
+    /// </summary>
+    internal static unsafe void A5_10toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 59)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 1);
+                *(g_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 60: blue is the base, with the half step taken from red's difference.
+    /// </summary>
+    internal static unsafe void A5_11toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 60)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 1);
+                *(b_ptr + i) = (uint)(t1 - (t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(b_ptr + i);
+                *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 49: red's difference is corrected by half of blue's, and green comes from
+    /// half of the corrected red.
+    /// </summary>
+    internal static unsafe void A4_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 49)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t4 += (t3 >> 1);
+                *(g_ptr + i) = (uint)(t1 - (t4 >> 1));
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 62: the base is the first component minus half the sum of both
+    /// differences.
+    /// </summary>
+    internal static unsafe void A6_1toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+        if (im->version >= 3 && im->pcType == 62)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                *(g_ptr + i) = (uint)(t1 - (t4 + t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 51: red is the base, found from half the sum with green's difference
+    /// sign-flipped.
+    /// </summary>
+    internal static unsafe void A5_2toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 51)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 = -t4;
+                t4 += offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                *(r_ptr + i) = (uint)(t1 - (t4 + t3 >> 1));
+                *(g_ptr + i) = (uint)t4 + *(r_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 40: blue is the base, found from half the sum with the third component
+    /// sign-flipped.
+    /// </summary>
+    internal static unsafe void A4_3toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 40)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 = -t3;
+                t3 += offset;
+                *(b_ptr + i) = (uint)(t1 - (t4 + t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(b_ptr + i);
+                *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 65: blue's difference gets a quarter of red's first, and that corrected
+    /// value enters the half-sum.
+    /// </summary>
+    internal static unsafe void A6_4toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 65)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 2);
+                *(g_ptr + i) = (uint)(t1 - (t4 + t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 54: red is the base, and the quarter step uses the sign-flipped green
+    /// difference.
+    /// </summary>
+    internal static unsafe void A5_5toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 54)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 = -t4;
+                t4 += offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 2);
+                *(r_ptr + i) = (uint)(t1 - (t4 + t3 >> 1));
+                *(g_ptr + i) = (uint)t4 + *(r_ptr + i);
+                *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 43: blue is the base, with a quarter step from red's difference before
+    /// the half-sum.
+    /// </summary>
+    internal static unsafe void A4_6toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 43)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t3 += (t4 >> 2);
+                *(b_ptr + i) = (uint)(t1 - (t4 + t3 >> 1));
+                *(r_ptr + i) = (uint)t4 + *(b_ptr + i);
+                *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+
+    /// <summary>
+    /// Variant for pcType 68: red's difference gets a quarter of blue's, then the half-sum sets
+    /// green.
+    /// </summary>
+    internal static unsafe void A6_7toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
+    {
+        uint i;
+        int offset;
+        int t1;
+        int t3;
+        int t4;
+
+        if (im->version >= 3 && im->pcType == 68)
+        {
+            offset = (1 << (im->pcSigBits - 1)) - 1;
+            i = 0;
+
+            while (i < im->height)
+            {
+                t1 = (int)*(r_ptr + i);
+                t4 = (int)*(g_ptr + i);
+                t4 -= offset;
+                t3 = (int)*(b_ptr + i);
+                t3 -= offset;
+                t4 += (t3 >> 2);
+                *(g_ptr + i) = (uint)(t1 - (t3 + t4 >> 1));
+                *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
+                *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
+                i += 1;
+            }
+            im->cfCode -= 1;
+            im->lwCode -= 1;
+            im->pcSigBits -= 1;
+            im->pcType = 1;
+        }
+    }
+}
