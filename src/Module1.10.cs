@@ -1,9 +1,5 @@
 unsafe internal partial class Module1
 {
-[System.Runtime.InteropServices.DllImport("coder", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurity()]
-public static extern double fabs(double p0);
-[System.Runtime.InteropServices.DllImport("coder", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl), System.Security.SuppressUnmanagedCodeSecurity()]
-public static extern double sqrt(double p0);
 
 /// <summary>
 /// Returns a scaled expected absolute error in [0, num_abs_scaled_errors-1], used to pick a coding
@@ -386,13 +382,13 @@ internal static ushort estimateNoise_CoBaLP(IMAGE* imExt, int* lptr)
 			var lap5 = pp1+lptr[x+1] +lptr[x-imExt->w];
 			var lap6 = pp1+lptr[x+1] +lptr[x+imExt->w];
 			var lap7 = pp1+lptr[x-1] +lptr[x+imExt->w];
-			var lap = bbt(lap0) < bbt(lap1) ? bbt(lap0) : bbt(lap1);
-			lap = lap < bbt(lap2) ? lap : bbt(lap2);
-			lap = lap < bbt(lap3) ? lap : bbt(lap3);
-			lap = lap < bbt(lap4) ? lap : bbt(lap4);
-			lap = lap < bbt(lap5) ? lap : bbt(lap5);
-			lap = lap < bbt(lap6) ? lap : bbt(lap6);
-			lap = lap < bbt(lap7) ? lap : bbt(lap7);
+			var lap = abs(lap0) < abs(lap1) ? abs(lap0) : abs(lap1);
+			lap = lap < abs(lap2) ? lap : abs(lap2);
+			lap = lap < abs(lap3) ? lap : abs(lap3);
+			lap = lap < abs(lap4) ? lap : abs(lap4);
+			lap = lap < abs(lap5) ? lap : abs(lap5);
+			lap = lap < abs(lap6) ? lap : abs(lap6);
+			lap = lap < abs(lap7) ? lap : abs(lap7);
 			tmp_sum_lap = tmp_sum_lap + (ulong) lap;
 		}
 	}

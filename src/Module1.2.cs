@@ -266,7 +266,7 @@ partial class Module1
             for (w = 0; w < width; ++w)
             {
                 int v = errors[w + stride * h];
-                sumAbs += (uint)bbt(v);
+                sumAbs += (uint)abs(v);
             }
         }
 

@@ -704,11 +704,11 @@ internal partial class Module1
 		uint num2 = histo[0];
 		uint num3 = 0u;
 		uint total = histo[0];
-		// num sums the differences between neighbouring bins, wrapping around at the end; bbt is
+		// num sums the differences between neighbouring bins, wrapping around at the end; abs is
 		// applied to each one.
 		for (uint num4 = 1u; num4 < hist_size; num4 += 1u)
 		{
-			num += (uint)bbt((int)histo[num4 - 1u] - (int)histo[num4]);
+			num += (uint)abs((int)histo[num4 - 1u] - (int)histo[num4]);
 			if (histo[num4] > num2)
 			{
 				num2 = histo[num4];
@@ -716,34 +716,34 @@ internal partial class Module1
 			}
 			total += histo[num4];
 		}
-		num += (uint)bbt((int)histo[0] - (int)histo[hist_size - 1u]);
+		num += (uint)abs((int)histo[0] - (int)histo[hist_size - 1u]);
 		// The tallest bin is taken out: both of its differences are removed, the gap is bridged by
 		// its two neighbours, and its count leaves the total.
 		if (num3 == 0u)
 		{
-			int num5 = bbt((int)histo[0] - (int)histo[1]);
-			int num6 = bbt((int)histo[0] - (int)histo[hist_size - 1u]);
+			int num5 = abs((int)histo[0] - (int)histo[1]);
+			int num6 = abs((int)histo[0] - (int)histo[hist_size - 1u]);
 			num -= (uint)num5;
 			num -= (uint)num6;
-			num += (uint)bbt((int)histo[1] - (int)histo[hist_size - 1u]);
+			num += (uint)abs((int)histo[1] - (int)histo[hist_size - 1u]);
 			total -= histo[0];
 		}
 		else if (num3 == hist_size - 1u)
 		{
-			int num7 = bbt((int)histo[num3] - (int)histo[0]);
-			int num8 = bbt((int)histo[num3] - (int)histo[num3 - 1u]);
+			int num7 = abs((int)histo[num3] - (int)histo[0]);
+			int num8 = abs((int)histo[num3] - (int)histo[num3 - 1u]);
 			num -= (uint)num7;
 			num -= (uint)num8;
-			num += (uint)bbt((int)histo[0] - (int)histo[num3 - 1u]);
+			num += (uint)abs((int)histo[0] - (int)histo[num3 - 1u]);
 			total -= histo[num3];
 		}
 		else
 		{
-			int num9 = bbt((int)histo[num3] - (int)histo[num3 + 1u]);
-			int num10 = bbt((int)histo[num3] - (int)histo[num3 - 1u]);
+			int num9 = abs((int)histo[num3] - (int)histo[num3 + 1u]);
+			int num10 = abs((int)histo[num3] - (int)histo[num3 - 1u]);
 			num -= (uint)num9;
 			num -= (uint)num10;
-			num += (uint)bbt((int)histo[num3 + 1u] - (int)histo[num3 - 1u]);
+			num += (uint)abs((int)histo[num3 + 1u] - (int)histo[num3 - 1u]);
 			total -= histo[num3];
 		}
 		ushort result;

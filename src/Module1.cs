@@ -9,7 +9,7 @@ using System.Security;
 /// should not hold that right.
 /// </summary>
 [SuppressUnmanagedCodeSecurity]
-unsafe class Module1
+unsafe partial class Module1
 {
     /// <summary>
     /// msvcrt bindings must pair with handles from the same runtime: a FILE pointer from fopen or

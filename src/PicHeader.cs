@@ -1,0 +1,52 @@
+unsafe struct PicHeader
+{
+    public int KernelPLU;
+    public int Qss;
+    public int bReservedPic1;
+    public int bReservedPic2;
+    public int nBlockSizeX;
+    public int nBlockSizeXx;
+    public int nBlockSizeY;
+    public int nBlockSizeYy;
+    public int nColorAlgorithm;
+    public int nColorFormat;
+    public int nColorPred;
+    public int nColorQuant;
+    public int nColorResidual;
+    public int nDistortionMetric;
+    public int nFilterPLU;
+    public int nForceScaleMode;
+    public int nImageFormat;
+    public int nKernelLoPass;
+    public int nLevel;
+    public int nNormQuant;
+    public int nNrCTX;
+    public int nOrderKernelLoPass;
+    public int nPicInfo;
+    public int nPredictMode;
+    public int nQuantUV;
+    public int nQuantorUV;
+    public int nRUAdapt;
+    public int nRUBr0;
+    public int nRUBr1;
+    public int nRUGr0;
+    public int nRUGr1;
+    public int nRUYr0;
+    public int nRUYr1;
+    public int nRelColorQuant;
+    public int nRemRUC;
+    public int nScaleExtend;
+    public int nSeparationFilter;
+    public int nSeparationMode;
+    public int nSubPUV;
+    public int predictMode;
+}
+unsafe struct GlobalPicHeader
+{
+    public int bPostDataLen;
+    public int bPostDataLength;
+    public int bPostNum;
+    public int nImageFormat;
+    public int nLine;
+    public int nPixel;
+}

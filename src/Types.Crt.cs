@@ -1,0 +1,28 @@
+unsafe struct _iobuf
+{
+}
+unsafe struct tm
+{
+}
+unsafe struct _stat64i32
+{
+}
+unsafe struct HINSTANCE__
+{
+}
+unsafe struct _s__ThrowInfo
+{
+}
+unsafe struct _EXCEPTION_POINTERS
+{
+}
+unsafe struct PARAMETER
+{
+}
+unsafe struct INTERMEDIATE_VALS
+{
+}
+unsafe struct BYTES_STRUC
+{
+}
+namespace CrtImplementationDetails { class Progress { public enum State{} } }
