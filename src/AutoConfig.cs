@@ -1,10 +1,26 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Compression settings: proposed by the caller, shown and changed by ConfigForm, handed to EncodePic.
+/// The first fields keep fixed offsets, which the C side (stubs/SyvaRix) reads too:
+/// InsertRCT reads rct_auto_pred_table as the signed byte at offset 21.
+/// </summary>
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct AutoConfig
 {
+    public int NrTablesSet;            // 0: coding method (settingsortype): 0 LOCO, 1 TSIP, 3 HXC, 4 HXC2, 5 bit plane, 6 CoBaLP2
+    public int predMode;               // 4
+    public uint maxTileWidth;          // 8
+    public int histogramType;          // 12
+    public int tableCoder;             // 16
+    public byte rct_auto_pred_mode;    // 20: prediction 0..6 as ContextMixing.LOCO_*
+    public RCT_AutoTable rct_auto_pred_table; // 21
+    public sbyte rct_inv_mode;         // 22
+    // ---- placeholder members below (lead's list, all int): to be given their real types ----
     public int EOB_CODE;
     public int HXC2auto;
     public int HXCtolAuto;
     public int MoveToFront;
-    public int NrTablesSet;
     public int PredRActive;
     public int RCTcode;
     public int RCTcode_noPred;
@@ -14,7 +30,6 @@ public unsafe struct AutoConfig
     public int cpalInterleaving;
     public int dirPredActive;
     public int dirPredBActive;
-    public int histogramType;
     public int hxcTolerance;
     public int iFMaxCount;
     public int iFreset;
@@ -24,20 +39,14 @@ public unsafe struct AutoConfig
     public int indexCoding;
     public int indexUseArith;
     public int last_rct_auto_pred_table;
-    public int maxTileWidth;
     public int nopred_rct_auto_pred_table;
     public int paletteSortingType;
     public int predFlagsOn;
-    public int predMode;
-    public int rct_auto_pred_mode;
-    public int rct_auto_pred_table;
-    public int rct_inv_mode;
     public int settingsortype;
     public int significanceFlagOn;
     public int skipPostBWT;
     public int skipPrecode;
     public int skipRLC;
-    public int tableCoder;
     public int tmActive;
     public int tolHXC2Pred0A;
     public int tolHXC2Pred0B;
@@ -69,3 +78,5 @@ public unsafe struct AutoConfig
     public int useT4;
     public int useZeroRLC;
 }
+// placeholder: the config helper writes the full enum in its own file
+public enum RCT_AutoTable : byte { no_rct_auto_pred_table = 0 }

@@ -1,11 +1,17 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Statistics of the picture that the settings dialog shows in its title and uses for its rules.
+/// </summary>
+[StructLayout(LayoutKind.Sequential)]
 public unsafe struct ImageFeatures
 {
-    public int colDev0;
-    public int colDev1;
-    public int colDev2;
-    public int colNoCt;
-    public int maxchannelvals;
-    public int meanMod;
-    public int nrPixels;
-    public int symbPerPix;
+    public uint nrPixels;
+    public uint colNoCt;
+    public uint maxchannelvals;
+    public uint symbPerPix;
+    public double colDev0;
+    public double colDev1;
+    public double colDev2;
+    public double meanMod;
 }
