@@ -1,26 +1,16 @@
+using System.Runtime.InteropServices;
+
+// Image record of the colour transforms: channel count, transform code, sample count and the
+// bit depths. Sequential, so the sample count is the int at byte 8 and the bit depth the int at
+// byte 24, as the inverses in Module1.6 read them.
+[StructLayout(LayoutKind.Sequential)]
 unsafe struct IMAGEc
 {
-    public int awidth;
-    public int b_order;
-    public int b_used;
-    public int bits;
-    public int bpp;
-    public int cfCode;
-    public int chroma_center;
-    public int g_order;
-    public int height;
     public int iec_type;
-    public int lwCode;
-    public int nc;
-    public int o_order;
-    public int pbits;
-    public int pcSigBits;
-    public int pcType;
-    public int pixels;
-    public int size;
     public int transform;
-    public int type;
-    public int version;
-    public int xsize;
-    public int ysize;
+    public int pixels;
+    public int awidth;
+    public int pbits;
+    public int chroma_center;
+    public int bits;
 }

@@ -16,14 +16,14 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 61)
+        if (im->iec_type >= 3 && im->transform == 61)
         {
             // Midpoint used to re-centre the two difference channels, one below half the range of
             // pcSigBits bits. Example: with pcSigBits 9, offset is (1 << 8) - 1 = 255.
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -40,10 +40,10 @@ internal partial class Module1
             }
             // After the loop the image is marked as plain RGB with one fewer significant bit, so
             // any later call with the same image fails the pcType check and does nothing.
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -57,12 +57,12 @@ internal partial class Module1
         uint i;
         int offset, t1, t2, t3, t4;
 
-        if (im->version >= 3 && im->pcType == 61)
+        if (im->iec_type >= 3 && im->transform == 61)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -77,10 +77,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -95,12 +95,12 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 50)
+        if (im->iec_type >= 3 && im->transform == 50)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -112,10 +112,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -130,12 +130,12 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 63)
+        if (im->iec_type >= 3 && im->transform == 63)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -150,10 +150,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -169,12 +169,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 52)
+        if (im->iec_type >= 3 && im->transform == 52)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -187,10 +187,10 @@ internal partial class Module1
                 *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -205,12 +205,12 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 53)
+        if (im->iec_type >= 3 && im->transform == 53)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -225,10 +225,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -243,12 +243,12 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 66)
+        if (im->iec_type >= 3 && im->transform == 66)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -262,10 +262,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -279,12 +279,12 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 55)
+        if (im->iec_type >= 3 && im->transform == 55)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -297,10 +297,10 @@ internal partial class Module1
                 *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -316,12 +316,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 44)
+        if (im->iec_type >= 3 && im->transform == 44)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -334,10 +334,10 @@ internal partial class Module1
                 *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -352,12 +352,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 69)
+        if (im->iec_type >= 3 && im->transform == 69)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -371,10 +371,10 @@ internal partial class Module1
                 *(r_ptr + i) = (uint)t4 + *(b_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -390,12 +390,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 46)
+        if (im->iec_type >= 3 && im->transform == 46)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -409,10 +409,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t4 + *(r_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -428,12 +428,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 59)
+        if (im->iec_type >= 3 && im->transform == 59)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -446,10 +446,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -464,12 +464,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 60)
+        if (im->iec_type >= 3 && im->transform == 60)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -482,10 +482,10 @@ internal partial class Module1
                 *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -500,12 +500,12 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 49)
+        if (im->iec_type >= 3 && im->transform == 49)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -518,10 +518,10 @@ internal partial class Module1
                 *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -536,12 +536,12 @@ internal partial class Module1
         int t1;
         int t3;
         int t4;
-        if (im->version >= 3 && im->pcType == 62)
+        if (im->iec_type >= 3 && im->transform == 62)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -553,10 +553,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -572,12 +572,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 51)
+        if (im->iec_type >= 3 && im->transform == 51)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -590,10 +590,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -609,12 +609,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 40)
+        if (im->iec_type >= 3 && im->transform == 40)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -627,10 +627,10 @@ internal partial class Module1
                 *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -646,12 +646,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 65)
+        if (im->iec_type >= 3 && im->transform == 65)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -664,10 +664,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -683,12 +683,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 54)
+        if (im->iec_type >= 3 && im->transform == 54)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -702,10 +702,10 @@ internal partial class Module1
                 *(b_ptr + i) = (uint)t3 + *(r_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -721,12 +721,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 43)
+        if (im->iec_type >= 3 && im->transform == 43)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -739,10 +739,10 @@ internal partial class Module1
                 *(g_ptr + i) = (uint)t3 + *(b_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 
@@ -758,12 +758,12 @@ internal partial class Module1
         int t3;
         int t4;
 
-        if (im->version >= 3 && im->pcType == 68)
+        if (im->iec_type >= 3 && im->transform == 68)
         {
-            offset = (1 << (im->pcSigBits - 1)) - 1;
+            offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
-            while (i < im->height)
+            while (i < im->pixels)
             {
                 t1 = (int)*(r_ptr + i);
                 t4 = (int)*(g_ptr + i);
@@ -776,10 +776,10 @@ internal partial class Module1
                 *(r_ptr + i) = (uint)t4 + *(g_ptr + i);
                 i += 1;
             }
-            im->cfCode -= 1;
-            im->lwCode -= 1;
-            im->pcSigBits -= 1;
-            im->pcType = 1;
+            im->pbits -= 1;
+            im->chroma_center -= 1;
+            im->bits -= 1;
+            im->transform = 1;
         }
     }
 }

@@ -15,14 +15,14 @@ internal partial class Module1
         int sign = 0x7fffffff;
         // Offset that recentres a stored difference around zero, 2^(g_order-1)-1. For g_order 9 it
         // is 255. It is read before g_order is lowered below, so it uses the input bit depth.
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x4E)
+        if ((im)->iec_type < 3 || (im)->transform != 0x4E)
             return;
 
         // With size 0 the loop is skipped, but the bit depths are still lowered and the type still
         // becomes RGB.
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             // All three inputs are copied into locals first. The writes below store results into
             // other planes, so reading from the pointers later would pick up values already
@@ -44,10 +44,10 @@ internal partial class Module1
             b_ptr[i] = (UInt32)(b + r_ptr[i]);
         };
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Same steps for type 0x5B. Here the first result goes to the blue plane, and red and green
@@ -59,11 +59,11 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x5B)
+        if ((im)->iec_type < 3 || (im)->transform != 0x5B)
             return;
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -75,10 +75,10 @@ internal partial class Module1
             g_ptr[i] = (UInt32)(b + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x68. The roles of g and b are swapped, and green is rebuilt first.
@@ -89,12 +89,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x68)
+        if ((im)->iec_type < 3 || (im)->transform != 0x68)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -106,10 +106,10 @@ internal partial class Module1
             r_ptr[i] = (UInt32)(g + g_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
 
     /// <summary>
@@ -121,11 +121,11 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x51)
+        if ((im)->iec_type < 3 || (im)->transform != 0x51)
             return;
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -136,10 +136,10 @@ internal partial class Module1
             r_ptr[i] = (UInt32)(g + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x6A. Like A7_5 but with the outputs of green and blue exchanged.
@@ -150,11 +150,11 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x6A)
+        if ((im)->iec_type < 3 || (im)->transform != 0x6A)
             return;
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = -(Int32)g_ptr[i] + sign;
@@ -165,10 +165,10 @@ internal partial class Module1
             g_ptr[i] = (UInt32)(b + r_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
 
     /// <summary>
@@ -180,12 +180,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x5F)
+        if ((im)->iec_type < 3 || (im)->transform != 0x5F)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -198,10 +198,10 @@ internal partial class Module1
             b_ptr[i] = (UInt32)(b + g_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x60. Half-step correction, with blue rebuilt first.
@@ -212,12 +212,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x60)
+        if ((im)->iec_type < 3 || (im)->transform != 0x60)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -228,10 +228,10 @@ internal partial class Module1
             g_ptr[i] = (UInt32)(b + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x6D. Half-step correction applied to g, with green rebuilt first.
@@ -242,12 +242,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x6D)
+        if ((im)->iec_type < 3 || (im)->transform != 0x6D)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -258,10 +258,10 @@ internal partial class Module1
             r_ptr[i] = (UInt32)(g + g_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x62. No lifting step: the base plane comes straight from r minus a weighted mean of
@@ -273,12 +273,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x62)
+        if ((im)->iec_type < 3 || (im)->transform != 0x62)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -288,10 +288,10 @@ internal partial class Module1
             b_ptr[i] = (UInt32)(b + g_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x63. No lifting step, and green is stored negated.
@@ -302,12 +302,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x63)
+        if ((im)->iec_type < 3 || (im)->transform != 0x63)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = -(Int32)g_ptr[i] + sign;
@@ -317,10 +317,10 @@ internal partial class Module1
             b_ptr[i] = (UInt32)(b + r_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
 
     /// <summary>
@@ -332,12 +332,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x4c)
+        if ((im)->iec_type < 3 || (im)->transform != 0x4c)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -347,10 +347,10 @@ internal partial class Module1
             g_ptr[i] = (UInt32)(b + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x65. The quarter of g is added into b before the base is computed.
@@ -361,12 +361,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x65)
+        if ((im)->iec_type < 3 || (im)->transform != 0x65)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -377,10 +377,10 @@ internal partial class Module1
             b_ptr[i] = (UInt32)(b + g_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x66. Green is negated, then a quarter is added into b.
@@ -391,12 +391,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x66)
+        if ((im)->iec_type < 3 || (im)->transform != 0x66)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = -(Int32)g_ptr[i] + sign;
@@ -407,10 +407,10 @@ internal partial class Module1
             b_ptr[i] = (UInt32)(b + r_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x4F. Quarter lift into b, with blue rebuilt first.
@@ -421,12 +421,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x4f)
+        if ((im)->iec_type < 3 || (im)->transform != 0x4f)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -437,10 +437,10 @@ internal partial class Module1
             g_ptr[i] = (UInt32)(b + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x5C. Quarter lift into g, with green rebuilt first.
@@ -451,12 +451,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x5C)
+        if ((im)->iec_type < 3 || (im)->transform != 0x5C)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -467,10 +467,10 @@ internal partial class Module1
             r_ptr[i] = (UInt32)(g + g_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x5D. Blue is negated, then lifted into g, and blue is rebuilt first.
@@ -481,12 +481,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x5D)
+        if ((im)->iec_type < 3 || (im)->transform != 0x5D)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -497,10 +497,10 @@ internal partial class Module1
             r_ptr[i] = (UInt32)(g + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Type 0x52. Green is negated and lifted into b. Red is rebuilt first, and the differences are
@@ -512,12 +512,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x52)
+        if ((im)->iec_type < 3 || (im)->transform != 0x52)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = -(Int32)g_ptr[i] + sign;
@@ -528,10 +528,10 @@ internal partial class Module1
             g_ptr[i] = (UInt32)(b + r_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
 
     /// <summary>
@@ -543,12 +543,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x6b)
+        if ((im)->iec_type < 3 || (im)->transform != 0x6b)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -559,10 +559,10 @@ internal partial class Module1
             b_ptr[i] = (UInt32)(b + g_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
 
     /// <summary>
@@ -575,12 +575,12 @@ internal partial class Module1
         Int32 tmp;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x6b)
+        if ((im)->iec_type < 3 || (im)->transform != 0x6b)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -596,10 +596,10 @@ internal partial class Module1
 
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
     /// <summary>
     /// Handles type 0x54 with a half-step lift into b, rebuilding blue first.
@@ -610,12 +610,12 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x54)
+        if ((im)->iec_type < 3 || (im)->transform != 0x54)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -626,10 +626,10 @@ internal partial class Module1
             g_ptr[i] = (UInt32)(b + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
 
     /// <summary>
@@ -642,12 +642,12 @@ internal partial class Module1
         Int32 tmp;
 
         int sign = 0x7fffffff;
-        sign = (1 << ((im)->g_order - 1)) - 1;
+        sign = (1 << ((im)->bits - 1)) - 1;
 
-        if ((im)->b_used < 3 || (im)->type != 0x54)
+        if ((im)->iec_type < 3 || (im)->transform != 0x54)
             return;
 
-        for (i = 0; i < (im)->size; i++)
+        for (i = 0; i < (im)->pixels; i++)
         {
             r = (Int32)r_ptr[i];
             g = (Int32)g_ptr[i] - sign;
@@ -661,9 +661,9 @@ internal partial class Module1
             r_ptr[i] = (UInt32)(g + b_ptr[i]);
         }
 
-        (im)->g_order--;
-        (im)->o_order--;
-        (im)->b_order--;
-        (im)->type = 1;
+        (im)->bits--;
+        (im)->pbits--;
+        (im)->chroma_center--;
+        (im)->transform = 1;
     }
 }

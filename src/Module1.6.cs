@@ -7,7 +7,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void _A8_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || (im->type != 97))
+        if ((uint)im->iec_type < 3U || (im->transform != 97))
             return;
         uint i;
         int v, w;
@@ -37,14 +37,14 @@ internal partial class Module1
 
         // The transform widened each dimension and the bit depth by one; undoing it restores the
         // original bookkeeping. Other inverses shrink only the dimension their transform grew.
-        im->xsize--;
-        im->ysize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->chroma_center--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void A8_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)(im->nc) < 3U || (im->type != 97))
+        if ((uint)(im->iec_type) < 3U || (im->transform != 97))
             return;
         uint i;
         int v, w, t;
@@ -68,10 +68,10 @@ internal partial class Module1
             g_ptr[i] = (uint)(w + (int)b_ptr[i]);
         }
 
-        im->xsize--;
-        im->ysize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->chroma_center--;
+        im->bits--;
+        im->transform = 1;
     }
     /// <summary>
     /// The single-difference inverses (types 110 to 118) keep one channel as it is and add back one
@@ -79,7 +79,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void B1_1toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || im->type != 110)
+        if ((uint)im->iec_type < 3U || im->transform != 110)
             return;
         uint i;
         int v, w, x;
@@ -98,14 +98,13 @@ internal partial class Module1
             b_ptr[i] = (uint)w;
         }
 
-        im->xsize--;
-        im->ysize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B1_2toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || im->type != 111)
+        if ((uint)im->iec_type < 3U || im->transform != 111)
             return;
         uint i;
         int v, w;
@@ -126,13 +125,13 @@ internal partial class Module1
             r_ptr[i] = (uint)stuff2;
         }
 
-        im->ysize--;
-        im->bpp--;
-        im->type = 1;
+        im->chroma_center--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B2_1toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || (im->type != 112))
+        if ((uint)im->iec_type < 3U || (im->transform != 112))
             return;
         uint i;
         int v, w, x;
@@ -152,13 +151,13 @@ internal partial class Module1
             b_ptr[i] = (uint)v;
         }
 
-        im->xsize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B2_3toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || im->type != 113)
+        if ((uint)im->iec_type < 3U || im->transform != 113)
             return;
         uint i;
         int v, w, x;
@@ -178,13 +177,13 @@ internal partial class Module1
             b_ptr[i] = (uint)(w + (int)r_ptr[i]);
         }
 
-        im->ysize--;
-        im->bpp--;
-        im->type = 1;
+        im->chroma_center--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B3_2toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || im->type != 114)
+        if ((uint)im->iec_type < 3U || im->transform != 114)
             return;
         uint i;
         int w, x;
@@ -202,13 +201,13 @@ internal partial class Module1
             r_ptr[i] = (uint)stuff2;
         }
 
-        im->xsize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B3_3toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || im->type != 115)
+        if ((uint)im->iec_type < 3U || im->transform != 115)
             return;
         uint i;
         int v, x;
@@ -226,13 +225,13 @@ internal partial class Module1
             g_ptr[i] = (uint)stuff2;
         }
 
-        im->xsize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B4_1toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || im->type != 116)
+        if ((uint)im->iec_type < 3U || im->transform != 116)
             return;
         uint i;
         int v, w, x;
@@ -252,13 +251,13 @@ internal partial class Module1
             r_ptr[i] = (uint)(v + (int)g_ptr[i]);
         }
 
-        im->xsize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B5_2toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || (im->type != 117))
+        if ((uint)im->iec_type < 3U || (im->transform != 117))
             return;
         uint i;
         int v, w, x;
@@ -276,13 +275,13 @@ internal partial class Module1
             g_ptr[i] = (uint)(w + (int)b_ptr[i]);
         }
 
-        im->ysize--;
-        im->bpp--;
-        im->type = 1;
+        im->chroma_center--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void B6_3toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || (im->type != 118))
+        if ((uint)im->iec_type < 3U || (im->transform != 118))
             return;
         uint i;
         int v, w, x;
@@ -299,13 +298,13 @@ internal partial class Module1
             r_ptr[i] = (uint)(v + (int)b_ptr[i]);
         }
 
-        im->xsize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->bits--;
+        im->transform = 1;
     }
     internal unsafe static void PEI09toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
-        if ((uint)im->nc < 3U || (im->type != 119))
+        if ((uint)im->iec_type < 3U || (im->transform != 119))
             return;
         uint i;
         int v, w;
@@ -327,10 +326,10 @@ internal partial class Module1
             b_ptr[i] = (uint)((v + (int)((r_ptr[i] * 87U + g_ptr[i] * 169U) >> 8)));
         }
 
-        im->xsize--;
-        im->ysize--;
-        im->bpp--;
-        im->type = 1;
+        im->pbits--;
+        im->chroma_center--;
+        im->bits--;
+        im->transform = 1;
     }
     /// <summary>
     /// Descends one level of the context tree. If there is no child yet, it allocates a child
