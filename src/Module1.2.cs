@@ -161,6 +161,29 @@ partial class Module1
      * \param  c1   The first H.26x configuration
      * \param  c2   The second H.26x configuration
      *
+     * \return true if the 2 configurations match
+     */
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool ayy(H26xConfiguration c1, H26xConfiguration c2)
+    {
+        for (int i = 0; i < NUM_BLOCK_SIZES; ++i)
+            if (c1.allowedBlkSizes[i] != c2.allowedBlkSizes[i])
+                return false;
+        for (int k = 0; k < MAX_NUM_INTRA_MODES; ++k)
+            if (c1.availableIntraModes[k] != c2.availableIntraModes[k])
+                return false;
+        return c1.angularEnabled == c2.angularEnabled && c1.dcEnabled == c2.dcEnabled
+            && c1.planarEnabled == c2.planarEnabled && c1.enhancementLayer == c2.enhancementLayer
+            && c1.D2areCoded == c2.D2areCoded && c1.D3areCoded == c2.D3areCoded
+            && c1.skipQuantScalar == c2.skipQuantScalar;
+    }
+
+    /**
+     * Test if the 2 configurations match on all fronts
+     *
+     * \param  c1   The first H.26x configuration
+     * \param  c2   The second H.26x configuration
+     *
      * \return false if the 2 configurations match
      */
     [return: MarshalAs(UnmanagedType.U1)]
