@@ -4,7 +4,7 @@ internal partial class Module1
 {
 	internal static unsafe C_TREE_NODE* create_next_item(C_TREE_NODE* t_node, uint X)
 	{
-		*(int*)((byte*)t_node + 8) = (int)calloc(1u, 20u);
+		t_node->right = (C_TREE_NODE*)calloc(1u, (uint)sizeof(C_TREE_NODE));
 		C_TREE_NODE* result;
 		// ERRCODE 4 is taken as an allocation failure; null goes back to the caller, though the
 		// link field was already written.
@@ -14,12 +14,12 @@ internal partial class Module1
 		}
 		else
 		{
-			t_node = (C_TREE_NODE*)(*(int*)((byte*)t_node + 8));
-			*(int*)((byte*)t_node + 4) = (int)X;
-			*(int*)t_node = 1;
-			*(int*)((byte*)t_node + 8) = 0;
-			*(int*)((byte*)t_node + 12) = 0;
-			*(int*)((byte*)t_node + 16) = (int)lfdNr;
+			t_node = t_node->right;
+			t_node->value = X;
+			t_node->count = 1;
+			t_node->right = null;
+			t_node->left = null;
+			t_node->id = (int)lfdNr;
 			lfdNr += 1u;
 			result = t_node;
 		}
@@ -30,37 +30,37 @@ internal partial class Module1
 	{
 		C_TREE_NODE* result;
 		// The first child of a node is made directly; later children go into its sibling chain.
-		if (*(int*)((byte*)t_node + 12) == 0)
+		if (t_node->left == null)
 		{
-			*(int*)((byte*)t_node + 12) = (int)calloc(1u, 20u);
+			t_node->left = (C_TREE_NODE*)calloc(1u, (uint)sizeof(C_TREE_NODE));
 			if (ERRCODE == 4)
 			{
 				result = null;
 			}
 			else
 			{
-				t_node = (C_TREE_NODE*)(*(int*)((byte*)t_node + 12));
-				*(int*)((byte*)t_node + 8) = 0;
-				*(int*)((byte*)t_node + 12) = 0;
-				*(int*)((byte*)t_node + 4) = (int)X;
-				*(int*)t_node = 1;
-				*(int*)((byte*)t_node + 16) = (int)lfdNr;
+				t_node = t_node->left;
+				t_node->right = null;
+				t_node->left = null;
+				t_node->value = X;
+				t_node->count = 1;
+				t_node->id = (int)lfdNr;
 				lfdNr += 1u;
 				result = t_node;
 			}
 		}
 		else
 		{
-			t_node = (C_TREE_NODE*)(*(int*)((byte*)t_node + 12));
+			t_node = t_node->left;
 			// Siblings are searched by value; a hit raises the count, a miss appends a new sibling
 			// with count 1.
-			while (*(int*)((byte*)t_node + 4) != (int)X && *(int*)((byte*)t_node + 8) != 0)
+			while (t_node->value != X && t_node->right != null)
 			{
-				t_node = (C_TREE_NODE*)(*(int*)((byte*)t_node + 8));
+				t_node = t_node->right;
 			}
-			if (*(int*)((byte*)t_node + 4) == (int)X)
+			if (t_node->value == X)
 			{
-				*(int*)t_node += 1;
+				t_node->count += 1;
 			}
 			else
 			{
@@ -74,9 +74,9 @@ internal partial class Module1
 	internal static unsafe void free_hist(HIST_LIST_ELEM2* hist_elem)
 	{
 		// This walks to the last list element and frees only that one.
-		if (*(int*)hist_elem != 0)
+		if (hist_elem->next != null)
 		{
-			free_hist((HIST_LIST_ELEM2*)(*(int*)hist_elem));
+			free_hist(hist_elem->next);
 		}
 		else
 		{
@@ -89,17 +89,17 @@ internal partial class Module1
 
 	internal static unsafe void free_tree_recursive(C_TREE_NODE_2* t_node)
 	{
-		if (*(int*)((byte*)t_node + 24) != 0)
+		if (t_node->successor != null)
 		{
-			free_tree_recursive((C_TREE_NODE_2*)(*(int*)((byte*)t_node + 24)));
+			free_tree_recursive(t_node->successor);
 		}
-		if (*(int*)((byte*)t_node + 20) != 0)
+		if (t_node->brother != null)
 		{
-			free_tree_recursive((C_TREE_NODE_2*)(*(int*)((byte*)t_node + 20)));
+			free_tree_recursive(t_node->brother);
 		}
-		if (*(int*)((byte*)t_node + 32) != 0)
+		if (t_node->histogram_pntr != null)
 		{
-			free_hist((HIST_LIST_ELEM2*)(*(int*)((byte*)t_node + 32)));
+			free_hist(t_node->histogram_pntr);
 		}
 		if (t_node != null)
 		{
@@ -115,47 +115,47 @@ internal partial class Module1
 		// Children sit one level deeper; siblings share the parent's level, so count_nodes tallies
 		// the nodes per depth.
 		count_nodes[level] += 1u;
-		if (*(int*)((byte*)t_node + 24) != 0)
+		if (t_node->successor != null)
 		{
-			scan_tree_2((C_TREE_NODE_2*)(*(int*)((byte*)t_node + 24)), level + 1, count_nodes);
+			scan_tree_2(t_node->successor, level + 1, count_nodes);
 		}
-		if (*(int*)((byte*)t_node + 20) != 0)
+		if (t_node->brother != null)
 		{
-			scan_tree_2((C_TREE_NODE_2*)(*(int*)((byte*)t_node + 20)), level, count_nodes);
+			scan_tree_2(t_node->brother, level, count_nodes);
 		}
 	}
 
 	internal static unsafe void get_tree_information(C_TREE_NODE_2* t_node)
 	{
-		if (*(int*)((byte*)t_node + 24) != 0)
+		if (t_node->successor != null)
 		{
-			get_tree_information((C_TREE_NODE_2*)(*(int*)((byte*)t_node + 24)));
+			get_tree_information(t_node->successor);
 		}
 		else
 		{
 			// Each distinct histogram entry of a leaf costs a fixed penalty on top of the coded
 			// bits.
-			information_content += ((uint)(*(int*)((byte*)t_node + 36))) * penalty;
-			HIST_LIST_ELEM2* ptr = (HIST_LIST_ELEM2*)(*(int*)((byte*)t_node + 32));
+			information_content += t_node->histcount * penalty;
+			HIST_LIST_ELEM2* ptr = t_node->histogram_pntr;
 			while (ptr != null)
 			{
 				// num is the symbol's share of the node's total count; -count * log2(share) adds
 				// up its ideal code length in bits.
-				double num = (double)((uint)(*(int*)((byte*)ptr + 20))) / (double)(*(uint*)t_node);
+				double num = (double)ptr->count / (double)t_node->frequency;
 				// 1.442695041 is 1/ln 2 and turns the natural log into base 2.
-				information_content -= ((uint)(*(int*)((byte*)ptr + 20))) * log(num) * 1.442695041;
-				ptr = (HIST_LIST_ELEM2*)(*(int*)ptr);
+				information_content -= ptr->count * log(num) * 1.442695041;
+				ptr = ptr->next;
 			}
 		}
-		if (*(int*)((byte*)t_node + 20) != 0)
+		if (t_node->brother != null)
 		{
-			get_tree_information((C_TREE_NODE_2*)(*(int*)((byte*)t_node + 20)));
+			get_tree_information(t_node->brother);
 		}
 	}
 
 	internal static unsafe C_TREE_NODE_2* create_next_item_2(C_TREE_NODE_2* t_node, int* Y, uint numOfElements)
 	{
-		*(int*)((byte*)t_node + 20) = (int)calloc(1u, 40u);
+		t_node->brother = (C_TREE_NODE_2*)calloc(1u, (uint)sizeof(C_TREE_NODE_2));
 		C_TREE_NODE_2* result;
 		if (ERRCODE == 4)
 		{
@@ -163,16 +163,16 @@ internal partial class Module1
 		}
 		else
 		{
-			t_node = (C_TREE_NODE_2*)(*(int*)((byte*)t_node + 20));
-			*(int*)((byte*)t_node + 20) = 0;
-			*(int*)((byte*)t_node + 24) = 0;
-			*(int*)((byte*)t_node + 32) = 0;
+			t_node = t_node->brother;
+			t_node->brother = null;
+			t_node->successor = null;
+			t_node->histogram_pntr = null;
 			for (uint num = 0u; num < numOfElements; num += 1u)
 			{
-				*(int*)((byte*)t_node + 4 + num * 4u) = Y[num];
+				t_node->observation[num] = Y[num];
 			}
-			*(int*)t_node = 1;
-			*(int*)((byte*)t_node + 28) = (int)lfdNr;
+			t_node->frequency = 1;
+			t_node->id = (int)lfdNr;
 			lfdNr += 1u;
 			result = t_node;
 		}
@@ -182,25 +182,25 @@ internal partial class Module1
 	internal static unsafe C_TREE_NODE_2* next_level_node_2(C_TREE_NODE_2* t_node, AutoConfig* aC, int* Y, uint numOfElements)
 	{
 		C_TREE_NODE_2* result;
-		if (*(int*)((byte*)t_node + 24) == 0)
+		if (t_node->successor == null)
 		{
-			*(int*)((byte*)t_node + 24) = (int)calloc(1u, 40u);
+			t_node->successor = (C_TREE_NODE_2*)calloc(1u, (uint)sizeof(C_TREE_NODE_2));
 			if (ERRCODE == 4)
 			{
 				result = null;
 			}
 			else
 			{
-				t_node = (C_TREE_NODE_2*)(*(int*)((byte*)t_node + 24));
-				*(int*)((byte*)t_node + 20) = 0;
-				*(int*)((byte*)t_node + 24) = 0;
-				*(int*)((byte*)t_node + 32) = 0;
+				t_node = t_node->successor;
+				t_node->brother = null;
+				t_node->successor = null;
+				t_node->histogram_pntr = null;
 				for (uint num = 0u; num < numOfElements; num += 1u)
 				{
-					*(int*)((byte*)t_node + 4 + num * 4u) = Y[num];
+					t_node->observation[num] = Y[num];
 				}
-				*(int*)t_node = 1;
-				*(int*)((byte*)t_node + 28) = (int)lfdNr;
+				t_node->frequency = 1;
+				t_node->id = (int)lfdNr;
 				lfdNr += 1u;
 				result = t_node;
 			}
@@ -208,7 +208,7 @@ internal partial class Module1
 		else
 		{
 			bool flag = false;
-			t_node = (C_TREE_NODE_2*)(*(int*)((byte*)t_node + 24));
+			t_node = t_node->successor;
 			int num = 0;
 			do
 			{
@@ -216,7 +216,7 @@ internal partial class Module1
 				uint num2 = 0u;
 				while (num2 < numOfElements)
 				{
-					if (*(int*)((byte*)t_node + 4 + num2 * 4u) != Y[num2])
+					if (t_node->observation[num2] != Y[num2])
 					{
 						flag = false;
 						break;
@@ -227,19 +227,19 @@ internal partial class Module1
 				{
 					break;
 				}
-				if (*(int*)((byte*)t_node + 20) == 0)
+				if (t_node->brother == null)
 				{
 					num = 1;
 				}
 				else
 				{
-					t_node = (C_TREE_NODE_2*)(*(int*)((byte*)t_node + 20));
+					t_node = t_node->brother;
 				}
 			}
 			while (num == 0);
 			if (flag)
 			{
-				*(int*)t_node += 1;
+				t_node->frequency += 1;
 			}
 			else
 			{
@@ -252,11 +252,11 @@ internal partial class Module1
 
 	internal static unsafe void update_histogram(C_TREE_NODE_2* t_node, int* Y, uint numOfElements)
 	{
-		HIST_LIST_ELEM2* ptr = (HIST_LIST_ELEM2*)(*(int*)((byte*)t_node + 32));
+		HIST_LIST_ELEM2* ptr = t_node->histogram_pntr;
 		if (ptr == null)
 		{
-			*(int*)((byte*)t_node + 32) = (int)create_histogram_list_element2(Y, numOfElements, 1u);
-			*(int*)((byte*)t_node + 36) = *(int*)((byte*)t_node + 36) + 1;
+			t_node->histogram_pntr = create_histogram_list_element2(Y, numOfElements, 1u);
+			t_node->histcount = t_node->histcount + 1;
 		}
 		else
 		{
@@ -268,7 +268,7 @@ internal partial class Module1
 				uint num2 = 0u;
 				while (num2 < numOfElements)
 				{
-					if (Y[num2] != *(int*)((byte*)ptr + 4 + num2 * 4u))
+					if (Y[num2] != ptr->X[num2])
 					{
 						num = 0;
 						break;
@@ -277,19 +277,19 @@ internal partial class Module1
 				}
 				if (num != 0)
 				{
-					*(int*)((byte*)ptr + 20) = *(int*)((byte*)ptr + 20) + 1;
+					ptr->count = ptr->count + 1;
 					break;
 				}
 				ptr2 = ptr;
-				ptr = (HIST_LIST_ELEM2*)(*(int*)ptr);
+				ptr = ptr->next;
 			}
 			while (ptr != null);
 			// No entry matched: append after the last one and count one more distinct histogram
 			// entry in the node.
 			if (num == 0)
 			{
-				*(int*)ptr2 = (int)create_histogram_list_element2(Y, numOfElements, 1u);
-				*(int*)((byte*)t_node + 36) = *(int*)((byte*)t_node + 36) + 1;
+				ptr2->next = create_histogram_list_element2(Y, numOfElements, 1u);
+				t_node->histcount = t_node->histcount + 1;
 			}
 		}
 	}
@@ -345,9 +345,9 @@ internal partial class Module1
 		HIST_LIST_ELEM* ptr = top_hist_elem;
 		while (ptr != null)
 		{
-			uint num = (uint)(*(int*)((byte*)ptr + 4));
-			H[num + 1u] = H[num + 1u] + (uint)(*(int*)((byte*)ptr + 8));
-			ptr = (HIST_LIST_ELEM*)(*(int*)ptr);
+			uint num = (uint)ptr->X;
+			H[num + 1u] = H[num + 1u] + ptr->count;
+			ptr = ptr->next;
 		}
 	}
 
@@ -373,7 +373,7 @@ internal partial class Module1
 				uint num2 = 0u;
 				while (num2 < numOfElements)
 				{
-					if (*(int*)((byte*)ptr2 + 4 + num2 * 4u) != *(int*)((byte*)ptr3 + 4 + num2 * 4u))
+					if (ptr2->X[num2] != ptr3->X[num2])
 					{
 						num = 0;
 						break;
@@ -386,29 +386,29 @@ internal partial class Module1
 					break;
 				}
 				ptr = ptr3;
-				ptr3 = (HIST_LIST_ELEM2*)(*(int*)ptr3);
+				ptr3 = ptr3->next;
 			}
 			while (ptr3 != null);
 			if (found != 0)
 			{
-				*(int*)((byte*)ptr3 + 20) = *(int*)((byte*)ptr3 + 20) + *(int*)((byte*)ptr2 + 20);
+				ptr3->count = ptr3->count + ptr2->count;
 			}
 			else
 			{
-				*(int*)ptr = (int)create_histogram_list_element2((int*)((byte*)ptr2 + 4), numOfElements, (uint)(*(int*)((byte*)ptr2 + 20)));
+				ptr->next = create_histogram_list_element2(ptr2->X, numOfElements, ptr2->count);
 				*numOfHistItems = *numOfHistItems + 1u;
 			}
-			ptr2 = (HIST_LIST_ELEM2*)(*(int*)ptr2);
+			ptr2 = ptr2->next;
 		}
 	}
 
 	internal static unsafe void free_stacked_hist(HIST_LIST_ELEM2* stacked_histogram)
 	{
 		// The head element itself is not freed; only the entries linked after it are.
-		HIST_LIST_ELEM2* ptr = (HIST_LIST_ELEM2*)(*(int*)stacked_histogram);
+		HIST_LIST_ELEM2* ptr = stacked_histogram->next;
 		while (ptr != null)
 		{
-			HIST_LIST_ELEM2* ptr2 = (HIST_LIST_ELEM2*)(*(int*)ptr);
+			HIST_LIST_ELEM2* ptr2 = ptr->next;
 			free(ptr);
 			ptr = ptr2;
 		}
@@ -426,7 +426,7 @@ internal partial class Module1
 			num2 += 1u;
 			// Index 0 is left at 0 for the cumulative table; entry n of the list goes to H[n], so
 			// symbol is its zero-based position.
-			H[num2] = (uint)(*(int*)((byte*)ptr + 20) * (int)increaseFac);
+			H[num2] = (uint)(ptr->count * (int)increaseFac);
 			// Once a match is found the remaining entries are still walked so H and K describe the
 			// whole list.
 			if (num == 0)
@@ -435,7 +435,7 @@ internal partial class Module1
 				uint num3 = 0u;
 				while (num3 < numOfElements)
 				{
-					if (X[num3] != *(int*)((byte*)ptr + 4 + num3 * 4u))
+					if (X[num3] != ptr->X[num3])
 					{
 						num = 0;
 						break;
@@ -447,7 +447,7 @@ internal partial class Module1
 					*symbol = num2 - 1u;
 				}
 			}
-			ptr = (HIST_LIST_ELEM2*)(*(int*)ptr);
+			ptr = ptr->next;
 		}
 		*K = num2;
 		return num;
@@ -461,8 +461,8 @@ internal partial class Module1
 		while (ptr != null)
 		{
 			num += 1u;
-			H[num] = (uint)(*(int*)((byte*)ptr + 20) * (int)increaseFac);
-			ptr = (HIST_LIST_ELEM2*)(*(int*)ptr);
+			H[num] = (uint)(ptr->count * (int)increaseFac);
+			ptr = ptr->next;
 		}
 		*K = num;
 	}
@@ -471,7 +471,7 @@ internal partial class Module1
 	{
 		// The first element is a head and is skipped; symbol counts from 1 over the entries after
 		// it.
-		HIST_LIST_ELEM2* ptr = (HIST_LIST_ELEM2*)(*(int*)merged_stacked_histogram);
+		HIST_LIST_ELEM2* ptr = merged_stacked_histogram->next;
 		uint num = 0u;
 		for (;;)
 		{
@@ -480,11 +480,11 @@ internal partial class Module1
 			{
 				for (uint num2 = 0u; num2 < numOfElements; num2 += 1u)
 				{
-					X[num2] = *(int*)((byte*)ptr + 4 + num2 * 4u);
+					X[num2] = ptr->X[num2];
 				}
 				break;
 			}
-			ptr = (HIST_LIST_ELEM2*)(*(int*)ptr);
+			ptr = ptr->next;
 			if (ptr == null)
 			{
 				break;
@@ -494,14 +494,14 @@ internal partial class Module1
 
 	internal static unsafe void integrate_X(HIST_LIST_ELEM2* palette, int* X, uint numOfElements, uint* numOfPaletteItems)
 	{
-		HIST_LIST_ELEM2* ptr = (HIST_LIST_ELEM2*)(*(int*)palette);
+		HIST_LIST_ELEM2* ptr = palette->next;
 		uint num = 0u;
 		while (ptr != null)
 		{
 			num = 1u;
 			for (uint num2 = 0u; num2 < numOfElements; num2 += 1u)
 			{
-				if (X[num2] != *(int*)((byte*)ptr + 4 + num2 * 4u))
+				if (X[num2] != ptr->X[num2])
 				{
 					num = 0u;
 					break;
@@ -509,28 +509,28 @@ internal partial class Module1
 			}
 			if (num != 0u)
 			{
-				*(int*)((byte*)ptr + 20) = *(int*)((byte*)ptr + 20) + 1;
+				ptr->count = ptr->count + 1;
 				break;
 			}
-			ptr = (HIST_LIST_ELEM2*)(*(int*)ptr);
+			ptr = ptr->next;
 		}
 		if (num == 0u)
 		{
 			HIST_LIST_ELEM2* ptr2 = create_histogram_list_element2(X, numOfElements, 1u);
-			*(int*)ptr2 = *(int*)palette;
-			*(int*)palette = (int)ptr2;
+			ptr2->next = palette->next;
+			palette->next = ptr2;
 			*numOfPaletteItems = *numOfPaletteItems + 1u;
 			return;
 		}
 		// When one entry's count grows past a quarter of the palette size plus 4, all counts are
 		// halved so recent colours can take over. Example: 40 items allow up to 14.
-		if (*(uint*)((byte*)ptr + 20) > (*numOfPaletteItems >> 2) + 4u)
+		if (ptr->count > (*numOfPaletteItems >> 2) + 4u)
 		{
 			ptr = palette;
 			while (ptr != null)
 			{
-				*(uint*)((byte*)ptr + 20) = *(uint*)((byte*)ptr + 20) >> 1;
-				ptr = (HIST_LIST_ELEM2*)(*(int*)ptr);
+				ptr->count = ptr->count >> 1;
+				ptr = ptr->next;
 			}
 		}
 	}
@@ -620,14 +620,14 @@ internal partial class Module1
 		for (uint num = 0u; similar_elements[num] != null; num += 1u)
 		{
 			PATTERN_LIST_ELEM* ptr = similar_elements[num];
-			HIST_LIST_ELEM* ptr2 = (HIST_LIST_ELEM*)(*(int*)((byte*)ptr + 16));
+			HIST_LIST_ELEM* ptr2 = ptr->histogram_pntr;
 			if (ptr2 == null)
 			{
-				*(int*)((byte*)ptr + 16) = (int)create_histogram_list_element(X, (uint)(*(int*)((byte*)ptr + 20)));
+				ptr->histogram_pntr = create_histogram_list_element(X, ptr->weight);
 				// The weight for a new value drops by one per update but never below 1.
-				if ((uint)(*(int*)((byte*)ptr + 20)) > 1u)
+				if (ptr->weight > 1u)
 				{
-					*(int*)((byte*)ptr + 20) = *(int*)((byte*)ptr + 20) - 1;
+					ptr->weight = ptr->weight - 1;
 				}
 			}
 			else
@@ -637,26 +637,26 @@ internal partial class Module1
 				do
 				{
 					num2 = 1;
-					if (X != *(int*)((byte*)ptr2 + 4))
+					if (X != ptr2->X)
 					{
 						num2 = 0;
 					}
 					if (num2 != 0)
 					{
-						*(int*)((byte*)ptr2 + 8) = *(int*)((byte*)ptr2 + 8) + *(int*)((byte*)ptr + 20);
-						if ((uint)(*(int*)((byte*)ptr + 20)) > 1u)
+						ptr2->count = ptr2->count + ptr->weight;
+						if (ptr->weight > 1u)
 						{
-							*(int*)((byte*)ptr + 20) = *(int*)((byte*)ptr + 20) - 1;
+							ptr->weight = ptr->weight - 1;
 						}
 						break;
 					}
 					ptr3 = ptr2;
-					ptr2 = (HIST_LIST_ELEM*)(*(int*)ptr2);
+					ptr2 = ptr2->next;
 				}
 				while (ptr2 != null);
 				if (num2 == 0)
 				{
-					*(int*)ptr3 = (int)create_histogram_list_element(X, (uint)(*(int*)((byte*)ptr + 20)));
+					ptr3->next = create_histogram_list_element(X, ptr->weight);
 				}
 			}
 		}
@@ -664,17 +664,17 @@ internal partial class Module1
 
 	internal static unsafe void free_pattern_list(PATTERN_LIST_ELEM* pat_list_top)
 	{
-		PATTERN_LIST_ELEM* ptr = (PATTERN_LIST_ELEM*)(*(int*)pat_list_top);
+		PATTERN_LIST_ELEM* ptr = pat_list_top->next;
 		while (ptr != null)
 		{
-			HIST_LIST_ELEM* ptr2 = (HIST_LIST_ELEM*)(*(int*)((byte*)ptr + 16));
+			HIST_LIST_ELEM* ptr2 = ptr->histogram_pntr;
 			while (ptr2 != null)
 			{
-				HIST_LIST_ELEM* ptr3 = (HIST_LIST_ELEM*)(*(int*)ptr2);
+				HIST_LIST_ELEM* ptr3 = ptr2->next;
 				free(ptr2);
 				ptr2 = ptr3;
 			}
-			PATTERN_LIST_ELEM* ptr4 = (PATTERN_LIST_ELEM*)(*(int*)ptr);
+			PATTERN_LIST_ELEM* ptr4 = ptr->next;
 			free(ptr);
 			ptr = ptr4;
 		}
@@ -682,17 +682,17 @@ internal partial class Module1
 
 	internal static unsafe void free_pattern_list2(PATTERN_LIST_ELEM2* pat_list_top)
 	{
-		PATTERN_LIST_ELEM2* ptr = (PATTERN_LIST_ELEM2*)(*(int*)pat_list_top);
+		PATTERN_LIST_ELEM2* ptr = pat_list_top->next;
 		while (ptr != null)
 		{
-			HIST_LIST_ELEM2* ptr2 = (HIST_LIST_ELEM2*)(*(int*)((byte*)ptr + 16));
+			HIST_LIST_ELEM2* ptr2 = ptr->histogram_pntr;
 			while (ptr2 != null)
 			{
-				HIST_LIST_ELEM2* ptr3 = (HIST_LIST_ELEM2*)(*(int*)ptr2);
+				HIST_LIST_ELEM2* ptr3 = ptr2->next;
 				free(ptr2);
 				ptr2 = ptr3;
 			}
-			PATTERN_LIST_ELEM2* ptr4 = (PATTERN_LIST_ELEM2*)(*(int*)ptr);
+			PATTERN_LIST_ELEM2* ptr4 = ptr->next;
 			free(ptr);
 			ptr = ptr4;
 		}
