@@ -1,3 +1,7 @@
+// Types of the C runtime and of the native codec library that the bindings in Module1.cs only
+// pass around by pointer: their contents are never read on the C# side.
+
+/// <summary>The C runtime's FILE.</summary>
 unsafe struct _iobuf
 {
 }
@@ -25,4 +29,4 @@ unsafe struct INTERMEDIATE_VALS
 unsafe struct BYTES_STRUC
 {
 }
-namespace CrtImplementationDetails { class Progress { public enum State{} } }
+namespace CrtImplementationDetails { class Progress { public enum State { NotStarted, Started, Failed, Succeeded } } }
