@@ -136,8 +136,8 @@ PicData *GetPicDataFromPNG_fast(FILE *file)
 {
 	png_structp png;
 	png_infop info;
-	png_bytep *rows = NULL;
-	png_bytep pixels = NULL;
+	png_bytep *volatile rows = NULL;
+	png_bytep volatile pixels = NULL;
 	png_colorp pal;
 	unsigned char sig[8];
 	PicData *volatile pd = NULL;
@@ -159,15 +159,15 @@ PicData *GetPicDataFromPNG_fast(FILE *file)
 	png_init_io(png, file);
 	png_set_sig_bytes(png, 8);
 	png_read_info(png, info);
+	pd = calloc(1, sizeof(PicData));
+	pd->bitperchan = png_get_bit_depth(png, info); /* as stored: packing below only spreads 1, 2, 4 bits into bytes */
 	png_set_packing(png);
 	png_set_interlace_handling(png);
 	png_read_update_info(png, info);
 
-	pd = calloc(1, sizeof(PicData));
 	pd->width = png_get_image_width(png, info);
 	pd->height = png_get_image_height(png, info);
 	pd->numChannels = png_get_channels(png, info);
-	pd->bitperchan = png_get_bit_depth(png, info);
 	pd->size = pd->width * pd->height;
 	if (png_get_color_type(png, info) == PNG_COLOR_TYPE_PALETTE)
 	{
