@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct AutoConfig
 {
-    public int NrTablesSet;            // 0: coding method (settingsortype): 0 LOCO, 1 TSIP, 3 HXC, 4 HXC2, 5 bit plane, 6 CoBaLP2
+    public int NrTablesSet;            // 0: coding method: 0 LOCO, 1 TSIP, 3 HXC, 4 HXC2, 5 bit plane, 6 CoBaLP2
     public int predMode;               // 4
     public uint maxTileWidth;          // 8
     public int histogramType;          // 12
@@ -16,67 +16,42 @@ public unsafe struct AutoConfig
     public byte rct_auto_pred_mode;    // 20: prediction 0..6 as ContextMixing.LOCO_*
     public RCT_AutoTable rct_auto_pred_table; // 21
     public sbyte rct_inv_mode;         // 22
-    // ---- placeholder members below (lead's list, all int): to be given their real types ----
-    public int EOB_CODE;
-    public int HXC2auto;
+    public RCT_AutoTable nopred_rct_auto_pred_table;  // table used when prediction is off
+    public RCT_AutoTable last_rct_auto_pred_table;    // table used with prediction
+    public bool skipRLC;
+    public bool skipPostBWT;
+    public bool skipPrecode;
+    public bool useZeroRLC;
+    public bool useT4;
+    public bool dirPredActive;
+    public bool dirPredBActive;
+    public bool PredRActive;
+    public bool tmActive;
+    public bool constLines;
+    public bool significanceFlagOn;
+    public bool colFlagsOn;
+    public bool predFlagsOn;
     public int HXCtolAuto;
-    public int MoveToFront;
-    public int PredRActive;
-    public int RCTcode;
-    public int RCTcode_noPred;
-    public int RCTcode_withPred;
-    public int colFlagsOn;
-    public int constLines;
-    public int cpalInterleaving;
-    public int dirPredActive;
-    public int dirPredBActive;
-    public int hxcTolerance;
-    public int iFMaxCount;
-    public int iFreset;
-    public int incFactorPred;
-    public int incFactorPred2;
-    public int indexAdjacency;
+    public int HXC2auto;
     public int indexCoding;
+    public int indexAdjacency;
     public int indexUseArith;
-    public int last_rct_auto_pred_table;
-    public int nopred_rct_auto_pred_table;
-    public int paletteSortingType;
-    public int predFlagsOn;
-    public int settingsortype;
-    public int significanceFlagOn;
-    public int skipPostBWT;
-    public int skipPrecode;
-    public int skipRLC;
-    public int tmActive;
-    public int tolHXC2Pred0A;
-    public int tolHXC2Pred0B;
-    public int tolHXC2Pred0G;
-    public int tolHXC2Pred0R;
-    public int tolHXC2Pred1A;
-    public int tolHXC2Pred1B;
-    public int tolHXC2Pred1G;
-    public int tolHXC2Pred1R;
-    public int tolHXC2Pred2A;
-    public int tolHXC2Pred2B;
-    public int tolHXC2Pred2G;
-    public int tolHXC2Pred2R;
-    public int tolHXC2Pred3A;
-    public int tolHXC2Pred3B;
-    public int tolHXC2Pred3G;
-    public int tolHXC2Pred3R;
-    public int tolHXC2Pred4A;
-    public int tolHXC2Pred4B;
-    public int tolHXC2Pred4G;
-    public int tolHXC2Pred4R;
-    public int tolHXC2Pred5A;
-    public int tolHXC2Pred5B;
-    public int tolHXC2Pred5G;
-    public int tolHXC2Pred5R;
-    public int toleranceOffset1;
-    public int toleranceOffset2;
+    public int paletteSortingType;     // 1 luminance, otherwise GRB
+    public int cpalInterleaving;       // Tile2.cpal*
     public int useSeparateChannelCoding;
-    public int useT4;
-    public int useZeroRLC;
+    public int EOB_CODE;               // != 0: arithmetic coding, else Huffman
+    public uint hxcTolerance;
+    public uint toleranceOffset1;
+    public uint toleranceOffset2;
+    public uint incFactorPred;
+    public uint incFactorPred2;
+    public uint iFreset;
+    public uint iFMaxCount;
+    public uint MoveToFront;
+    public uint tolHXC2Pred0R, tolHXC2Pred0G, tolHXC2Pred0B, tolHXC2Pred0A;
+    public uint tolHXC2Pred1R, tolHXC2Pred1G, tolHXC2Pred1B, tolHXC2Pred1A;
+    public uint tolHXC2Pred2R, tolHXC2Pred2G, tolHXC2Pred2B, tolHXC2Pred2A;
+    public uint tolHXC2Pred3R, tolHXC2Pred3G, tolHXC2Pred3B, tolHXC2Pred3A;
+    public uint tolHXC2Pred4R, tolHXC2Pred4G, tolHXC2Pred4B, tolHXC2Pred4A;
+    public uint tolHXC2Pred5R, tolHXC2Pred5G, tolHXC2Pred5B, tolHXC2Pred5A;
 }
-// placeholder: the config helper writes the full enum in its own file
-public enum RCT_AutoTable : byte { no_rct_auto_pred_table = 0 }

@@ -133,6 +133,125 @@ namespace galrevo {
 		}
 
 		/// <summary>
+		/// "Compress"/"Next": copies every control InsertParams filled back into the same autoC
+		/// fields, the colour transform through getSelectedRCT. A result of 1 tells the caller to go on.
+		/// </summary>
+		private unsafe void  buttonOK_Click(System.Object sender, System.EventArgs e) {
+			if (radioButtonHistogramNoneMod.Checked) autoC->histogramType = 0;
+			else if (radioButtonHistogramCompaction.Checked) autoC->histogramType = 1;
+			else if (radioButtonHistogramPermutation.Checked) autoC->histogramType = 2;
+			else if (radioButtonHistogramPermuteTSP.Checked) autoC->histogramType = 3;
+
+			autoC->skipRLC = checkBoxSkipRLC.Checked;
+			autoC->skipPostBWT = checkBoxSkipPostBWT.Checked;
+			autoC->skipPrecode = checkBoxSkipPrecoding.Checked;
+			autoC->useZeroRLC = checkBoxUseZeroRLC2.Checked;
+			autoC->dirPredActive = checkBoxSkipPredA.Checked;
+			autoC->dirPredBActive = checkBoxSkipPredB.Checked;
+			autoC->PredRActive = checkBoxEnablePredR.Checked;
+			autoC->tmActive = checkBoxSkipTM.Checked;
+			autoC->constLines = checkBoxConstLines.Checked;
+			autoC->useT4 = checkBoxT4.Checked;
+			autoC->significanceFlagOn = checkBoxSignificance.Checked;
+			autoC->colFlagsOn = checkBox_useColFlag.Checked;
+			autoC->predFlagsOn = checkBox_usePredFlag.Checked;
+			autoC->HXCtolAuto = checkBoxHXCauto.Checked ? 1 : 0;
+			autoC->HXC2auto = checkBoxHXC2auto.Checked ? 1 : 0;
+
+			// A box that does not hold a number keeps the field's old value.
+			ParseInto(textBoxHXCtolerance.Text, ref autoC->hxcTolerance);
+			ParseInto(textBoxToleranceOffset1.Text, ref autoC->toleranceOffset1);
+			ParseInto(textBoxToleranceOffset2.Text, ref autoC->toleranceOffset2);
+			ParseInto(textBoxIncreaseFac.Text, ref autoC->incFactorPred);
+			ParseInto(textBoxIncreaseFac2.Text, ref autoC->incFactorPred2);
+			ParseInto(textBoxTol0R.Text, ref autoC->tolHXC2Pred0R);
+			ParseInto(textBoxTol1R.Text, ref autoC->tolHXC2Pred1R);
+			ParseInto(textBoxTol2R.Text, ref autoC->tolHXC2Pred2R);
+			ParseInto(textBoxTol3R.Text, ref autoC->tolHXC2Pred3R);
+			ParseInto(textBoxTol4R.Text, ref autoC->tolHXC2Pred4R);
+			ParseInto(textBoxTol5R.Text, ref autoC->tolHXC2Pred5R);
+			ParseInto(textBoxTol0G.Text, ref autoC->tolHXC2Pred0G);
+			ParseInto(textBoxTol1G.Text, ref autoC->tolHXC2Pred1G);
+			ParseInto(textBoxTol2G.Text, ref autoC->tolHXC2Pred2G);
+			ParseInto(textBoxTol3G.Text, ref autoC->tolHXC2Pred3G);
+			ParseInto(textBoxTol4G.Text, ref autoC->tolHXC2Pred4G);
+			ParseInto(textBoxTol5G.Text, ref autoC->tolHXC2Pred5G);
+			ParseInto(textBoxTol0B.Text, ref autoC->tolHXC2Pred0B);
+			ParseInto(textBoxTol1B.Text, ref autoC->tolHXC2Pred1B);
+			ParseInto(textBoxTol2B.Text, ref autoC->tolHXC2Pred2B);
+			ParseInto(textBoxTol3B.Text, ref autoC->tolHXC2Pred3B);
+			ParseInto(textBoxTol4B.Text, ref autoC->tolHXC2Pred4B);
+			ParseInto(textBoxTol5B.Text, ref autoC->tolHXC2Pred5B);
+			ParseInto(textBoxTol0A.Text, ref autoC->tolHXC2Pred0A);
+			ParseInto(textBoxTol1A.Text, ref autoC->tolHXC2Pred1A);
+			ParseInto(textBoxTol2A.Text, ref autoC->tolHXC2Pred2A);
+			ParseInto(textBoxTol3A.Text, ref autoC->tolHXC2Pred3A);
+			ParseInto(textBoxTol4A.Text, ref autoC->tolHXC2Pred4A);
+			ParseInto(textBoxTol5A.Text, ref autoC->tolHXC2Pred5A);
+			ParseInto(textBoxIFCresetVal.Text, ref autoC->iFreset);
+			ParseInto(textBoxIFCmaxCount.Text, ref autoC->iFMaxCount);
+			ParseInto(textBoxMTF.Text, ref autoC->MoveToFront);
+			// The tile can only shrink: InsertParams took maxblockWidth from the proposed width.
+			ParseInto(textBoxTileWidth.Text, ref autoC->maxTileWidth);
+			if (autoC->maxTileWidth > maxblockWidth) autoC->maxTileWidth = maxblockWidth;
+
+			getSelectedRCT();
+			autoC->indexCoding = checkBoxIndexedColours.Checked ? 1 : 0;
+			autoC->indexAdjacency = checkBoxIndexedAdjacency.Checked ? 1 : 0;
+			autoC->indexUseArith = checkBoxIndexedArith.Checked ? 1 : 0;
+			// InsertParams shows every value but 1 as GRB, so GRB keeps such a value.
+			if (radioButtonLuminanceSorting.Checked) autoC->paletteSortingType = 1;
+			else if (radioButtonGRBSorting.Checked && autoC->paletteSortingType == 1) autoC->paletteSortingType = 0;
+
+			if (radioButtonNoPred.Checked) autoC->predMode = ContextMixing.LOCO_NO_PRED;
+			else if (radioButtonLeftNeighbour.Checked) autoC->predMode = ContextMixing.LOCO_LEFT_NEIGH;
+			else if (radioButtonPaeth.Checked) autoC->predMode = ContextMixing.LOCO_PRED_PAETH;
+			else if (radioButtonMED.Checked) autoC->predMode = ContextMixing.LOCO_MED;
+			else if (radioButtonMEDPAETH.Checked) autoC->predMode = ContextMixing.LOCO_MEDPAETH;
+			else if (radioButtonExtern.Checked) autoC->predMode = ContextMixing.LOCO_EXTERN;
+			else if (radioButtonH26x.Checked) autoC->predMode = ContextMixing.LOCO_26x;
+
+			if (radioButtonMTF.Checked) autoC->tableCoder = 0;
+			else if (radioButtonIFC.Checked) autoC->tableCoder = 1;
+			else if (radioButtonHXC3.Checked) autoC->tableCoder = 2;
+
+			// cpalYYuuvv and cpalYYuuvv3 share one button: a stored cpalYYuuvv3 stays.
+			if (radioButtonYuvYuvJointly.Checked) autoC->cpalInterleaving = Tile2.cpalYuvYuvJointly;
+			else if (radioButtonYUVseparate.Checked) autoC->cpalInterleaving = Tile2.cpalYUVseparate;
+			else if (radioButtonYYuvuv.Checked) autoC->cpalInterleaving = Tile2.cpalYYuvuv;
+			else if (radioButtonYYuuvv.Checked && autoC->cpalInterleaving != Tile2.cpalYYuuvv3) autoC->cpalInterleaving = Tile2.cpalYYuuvv;
+
+			if (radioButtonSeparateCoding.Checked) autoC->useSeparateChannelCoding = 1;
+			else if (radioButtonJointlyCoding.Checked) autoC->useSeparateChannelCoding = 0;
+			// Any EOB_CODE but 0 means arithmetic coding, so a stored code stays.
+			if (radioButtonArithmeticCoding.Checked && autoC->EOB_CODE == 0) autoC->EOB_CODE = 1;
+			else if (radioButtonHuffmanCoding.Checked) autoC->EOB_CODE = 0;
+
+			if (radioButtonLOCOmode.Checked) autoC->NrTablesSet = 0;
+			else if (radioButtonTSIPmode.Checked) autoC->NrTablesSet = 1;
+			else if (radioButtonHXCmode.Checked) autoC->NrTablesSet = 3;
+			else if (radioButtonHXC2mode.Checked) autoC->NrTablesSet = 4;
+			else if (radioButtonBitPlaneMode.Checked) autoC->NrTablesSet = 5;
+			else if (radioButtonCoBaLP2mode.Checked) autoC->NrTablesSet = 6;
+
+			changedfile = textBoxFilename.Text;
+			result = 1;
+			this.Close();
+		}
+
+		private static void  ParseInto(string text, ref uint field) {
+			uint value;
+			if (uint.TryParse(text, out value))
+				field = value;
+		}
+
+		private void  buttonAuto_Click(System.Object sender, System.EventArgs e) {
+			// A result of 2 lets the caller choose the settings; nothing is copied back.
+			result = 2;
+			this.Close();
+		}
+
+		/// <summary>
 		/// Copies the colour-space radio selection into autoC. The chain is tested in order, and
 		/// the first checked button wins. If the group is enabled but no listed button is checked,
 		/// both the table and rct_inv_mode are left unchanged.

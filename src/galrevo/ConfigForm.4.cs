@@ -257,22 +257,22 @@ namespace galrevo
 			this.checkBoxUseZeroRLC2.Enabled = b4 != 0;
 			if (this.radioButtonTSIPmode.Checked)
 			{
-				this.autoC->settingsortype = 1;
+				this.autoC->NrTablesSet = 1;
 				this.groupBoxPrediction.Enabled = true;
 				if (this.radioButtonNoPred.Checked)
 				{
 					// The colour transform depends on whether prediction is off. InsertRCT runs
 					// only when the stored code actually changes, which avoids redundant
 					// refreshes.
-					if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_noPred)
+					if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).nopred_rct_auto_pred_table)
 					{
-						(*this.autoC).RCTcode = (*this.autoC).RCTcode_noPred;
+						(*this.autoC).rct_auto_pred_table = (*this.autoC).nopred_rct_auto_pred_table;
 						this.InsertRCT(this.autoC);
 					}
 				}
-				else if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_withPred)
+				else if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).last_rct_auto_pred_table)
 				{
-					(*this.autoC).RCTcode = (*this.autoC).RCTcode_withPred;
+					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
 				// Indexing needs at least three channels. Images with fewer channels keep the
@@ -402,7 +402,7 @@ namespace galrevo
 			this.checkBoxT4.Enabled = this.radioButtonLOCOmode.Checked;
 			if (this.radioButtonLOCOmode.Checked)
 			{
-				this.autoC->settingsortype = 0;
+				this.autoC->NrTablesSet = 0;
 				if ((uint)(*this.curpic).numChannels >= 3U)
 				{
 					this.groupBoxIndexing.Enabled = true;
@@ -410,9 +410,9 @@ namespace galrevo
 				this.groupBoxPaletteSorting.Enabled = true;
 				// getSelectedRCT is called before the stored code is compared and replaced.
 				this.getSelectedRCT();
-				if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_withPred)
+				if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).last_rct_auto_pred_table)
 				{
-					(*this.autoC).RCTcode = (*this.autoC).RCTcode_withPred;
+					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
 				this.checkBoxHXCauto.Checked = false;
@@ -441,21 +441,21 @@ namespace galrevo
 			this.groupBoxHXCparams.Enabled = this.radioButtonHXCmode.Checked;
 			if (this.radioButtonHXCmode.Checked)
 			{
-				this.autoC->settingsortype = 3;
+				this.autoC->NrTablesSet = 3;
 				this.groupBoxPrediction.Enabled = true;
 				this.checkBoxHXC2auto.Checked = false;
 				this.getSelectedRCT();
 				if (this.radioButtonNoPred.Checked)
 				{
-					if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_noPred)
+					if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).nopred_rct_auto_pred_table)
 					{
-						(*this.autoC).RCTcode = (*this.autoC).RCTcode_noPred;
+						(*this.autoC).rct_auto_pred_table = (*this.autoC).nopred_rct_auto_pred_table;
 						this.InsertRCT(this.autoC);
 					}
 				}
-				else if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_withPred)
+				else if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).last_rct_auto_pred_table)
 				{
-					(*this.autoC).RCTcode = (*this.autoC).RCTcode_withPred;
+					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
 				if ((uint)(*this.curpic).numChannels >= 3U)
@@ -498,7 +498,7 @@ namespace galrevo
 			this.groupBoxHXC2params.Enabled = b != 0;
 			if (this.radioButtonHXC2mode.Checked)
 			{
-				this.autoC->settingsortype = 4;
+				this.autoC->NrTablesSet = 4;
 				this.groupBoxPrediction.Enabled = true;
 				// HXC2 has no indexed mode. The indexed-colours box is unchecked as well, so no
 				// other mode inherits a choice it could not show.
@@ -507,15 +507,15 @@ namespace galrevo
 				this.getSelectedRCT();
 				if (this.radioButtonNoPred.Checked)
 				{
-					if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_noPred)
+					if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).nopred_rct_auto_pred_table)
 					{
-						(*this.autoC).RCTcode = (*this.autoC).RCTcode_noPred;
+						(*this.autoC).rct_auto_pred_table = (*this.autoC).nopred_rct_auto_pred_table;
 						this.InsertRCT(this.autoC);
 					}
 				}
-				else if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_withPred)
+				else if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).last_rct_auto_pred_table)
 				{
-					(*this.autoC).RCTcode = (*this.autoC).RCTcode_withPred;
+					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
 				this.checkBoxIndexedColours.Checked = false;
@@ -533,7 +533,7 @@ namespace galrevo
 			this.groupBoxCoBaLP2.Enabled = this.radioButtonCoBaLP2mode.Checked;
 			if (this.radioButtonCoBaLP2mode.Checked)
 			{
-				this.autoC->settingsortype = 6;
+				this.autoC->NrTablesSet = 6;
 				if ((uint)(*this.curpic).numChannels >= 3U && (uint)(*this.imageF).maxchannelvals <= 1024U)
 				{
 					this.groupBoxIndexing.Enabled = true;
@@ -545,9 +545,9 @@ namespace galrevo
 				}
 				this.groupBoxPaletteSorting.Enabled = true;
 				this.getSelectedRCT();
-				if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_withPred)
+				if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).last_rct_auto_pred_table)
 				{
-					(*this.autoC).RCTcode = (*this.autoC).RCTcode_withPred;
+					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
 				this.checkBoxHXCauto.Checked = false;
@@ -584,19 +584,19 @@ namespace galrevo
 			bool flag = true;
 			if (this.radioButtonBitPlaneMode.Checked)
 			{
-				this.autoC->settingsortype = 5;
+				this.autoC->NrTablesSet = 5;
 				this.groupBoxBPC.Enabled = true;
 				if (this.radioButtonNoPred.Checked)
 				{
-					if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_noPred)
+					if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).nopred_rct_auto_pred_table)
 					{
-						(*this.autoC).RCTcode = (*this.autoC).RCTcode_noPred;
+						(*this.autoC).rct_auto_pred_table = (*this.autoC).nopred_rct_auto_pred_table;
 						this.InsertRCT(this.autoC);
 					}
 				}
-				else if ((int)(*this.autoC).RCTcode != (int)(*this.autoC).RCTcode_withPred)
+				else if ((int)(*this.autoC).rct_auto_pred_table != (int)(*this.autoC).last_rct_auto_pred_table)
 				{
-					(*this.autoC).RCTcode = (*this.autoC).RCTcode_withPred;
+					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
 				if ((uint)(*this.curpic).numChannels >= 3U)
@@ -960,8 +960,8 @@ namespace galrevo
 		}
 
 		/// <summary>
-		/// bbl runs before the base class disposes. The finally block ensures base.Dispose still
-		/// runs if bbl throws.
+		/// DisposeComponents runs before the base class disposes. The finally block ensures base.Dispose still
+		/// runs if DisposeComponents throws.
 		/// </summary>
 		protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
 		{
@@ -969,7 +969,7 @@ namespace galrevo
 			{
 				try
 				{
-					this.bbl();
+					this.DisposeComponents();
 				}
 				finally
 				{
