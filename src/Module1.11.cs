@@ -738,6 +738,24 @@ internal partial class Module1
 	[StructLayout(LayoutKind.Explicit, Size = 44456)]
 	internal unsafe struct META_PRED
 	{
+		[FieldOffset(0)] public int pred; // final prediction, rounded and clamped
+		[FieldOffset(4)] public int serr; // err wrapped into the alphabet
+		[FieldOffset(8)] public int err; // = e
+		[FieldOffset(12)] public float pred2a;
+		[FieldOffset(16)] public float pred2b;
+		[FieldOffset(20)] public float pred_R;
+		[FieldOffset(24)] public float pred_TM;
+		[FieldOffset(28)] public float fpred; // blended prediction
+		[FieldOffset(32)] public float err2a; // = temp0
+		[FieldOffset(36)] public float err2b; // = temp1
+		[FieldOffset(40)] public float err_R; // = temp2
+		[FieldOffset(44)] public float err_TM; // = temp11
+		[FieldOffset(48)] public fixed float pred2a3[300]; // = stat1, bias sums
+		[FieldOffset(1248)] public fixed float pred2b3[300]; // = stat2
+		[FieldOffset(2448)] public fixed float pred_R3[300]; // = stat4
+		[FieldOffset(3648)] public fixed float pred_TMx[300]; // = stat3
+		[FieldOffset(30052)] public fixed float exp_coeff[1200]; // = pm2, pm1, pm8, pm6: blocks 2a, 2b, R, TM
+		[FieldOffset(34852)] public int use_meta_pred_TM;
 		[FieldOffset(8)] public int e; // predcition error of the current optimal predictor
 		[FieldOffset(32)] public float temp0; // 1st predictor error
 		[FieldOffset(36)] public float temp1; // 2nd predictor error
