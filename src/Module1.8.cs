@@ -441,6 +441,10 @@ internal unsafe partial class Module1
         WriteFiboToStream(bitbuf, (uint)ph->nPicInfo);
         WriteFiboToStream(bitbuf, (uint)ph->nDistortionMetric);
         WriteFiboToStream(bitbuf, (uint)ph->nScaleExtend);
+        if (ph->nScaleExtend == 3)
+        {
+            WriteFiboToStream(bitbuf, (uint)ph->nForceScaleMode);
+        }
         WriteFiboToStream(bitbuf, (uint)ph->nBlockSizeX);
         WriteFiboToStream(bitbuf, (uint)ph->nBlockSizeY);
         for (i = 1; i < ph->nLevel; i++)
@@ -475,8 +479,9 @@ internal unsafe partial class Module1
                 {
                     // The comparison is unsigned. When a value is lower than the one before it,
                     // the escape code 33 is written with the full value, since a negative step
-                    // cannot be Fibonacci coded.
-                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                    // cannot be Fibonacci coded. A step of exactly 33 is escaped too, because the
+                    // reader takes 33 as "full value follows".
+                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                     {
                         WriteFiboToStream(bitbuf, (uint)33);
                         WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);
@@ -492,7 +497,7 @@ internal unsafe partial class Module1
                     WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[10]);
                     for (i = 11; i < 14; i++)
                     {
-                        if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                        if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                         {
                             WriteFiboToStream(bitbuf, (uint)33);
                             WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);
@@ -511,7 +516,7 @@ internal unsafe partial class Module1
                     WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[20]);
                     for (i = 20 + 1; i < 20 + 4; i++)
                     {
-                        if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                        if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                         {
                             WriteFiboToStream(bitbuf, (uint)33);
                             WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);
@@ -528,7 +533,7 @@ internal unsafe partial class Module1
                     WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[30]);
                     for (i = 30 + 1; i < 30 + 4; i++)
                     {
-                        if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                        if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                         {
                             WriteFiboToStream(bitbuf, (uint)33);
                             WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);
@@ -566,7 +571,7 @@ internal unsafe partial class Module1
             WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[0]);
             for (i = 1; i < 6; i++)
             {
-                if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                 {
                     WriteFiboToStream(bitbuf, (uint)33);
                     WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);
@@ -582,7 +587,7 @@ internal unsafe partial class Module1
                 WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[10]);
                 for (i = 11; i < 16; i++)
                 {
-                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                     {
                         WriteFiboToStream(bitbuf, (uint)33);
                         WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);
@@ -599,7 +604,7 @@ internal unsafe partial class Module1
                 WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[20]);
                 for (i = 20 + 1; i < 20 + 6; i++)
                 {
-                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                     {
                         WriteFiboToStream(bitbuf, (uint)33);
                         WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);
@@ -616,7 +621,7 @@ internal unsafe partial class Module1
                 WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[30]);
                 for (i = 30 + 1; i < 30 + 6; i++)
                 {
-                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1])
+                    if ((uint)ph->KernelPLU[i] < (uint)ph->KernelPLU[i - 1] || (uint)(ph->KernelPLU[i] - ph->KernelPLU[i - 1]) == 33)
                     {
                         WriteFiboToStream(bitbuf, (uint)33);
                         WriteFiboToStream(bitbuf, (uint)ph->KernelPLU[i]);

@@ -646,6 +646,62 @@ namespace galrevo
     }
 
     /// <summary>
+    /// Copies the dialog into the public fields, in the predictor order MED, Paeth, Linear, GAP,
+    /// CoBALP, TM. A box that is not a number or lies outside the range its label states is
+    /// refused with a message naming it; the dialog then stays open and nothing is copied.
+    /// </summary>
+    private unsafe void buttonOK_Click(object sender, EventArgs e)
+    {
+      uint num;
+      uint num2;
+      uint num3;
+      uint num4;
+      uint num5;
+      if (!ReadBox(textBoxWidth, label4, uint.MaxValue, out num) || !ReadBox(textBoxHeight, label3, uint.MaxValue, out num2) || !ReadBox(textBoxPX, label1, 10u, out num3) || !ReadBox(textBoxGrad, label2, 9u, out num4) || !ReadBox(textBoxSigma, label7, 20u, out num5))
+      {
+        return;
+      }
+      pred[0] = checkBoxMED.Checked;
+      pred[1] = checkBoxPaeth.Checked;
+      pred[2] = checkBoxLinear.Checked;
+      pred[3] = checkBoxGAP.Checked;
+      pred[4] = checkBoxCobalp.Checked;
+      pred[5] = checkBoxTM.Checked;
+      bias[0] = checkBoxMEDB.Checked;
+      bias[1] = checkBoxPaethB.Checked;
+      bias[2] = checkBoxLinB.Checked;
+      bias[3] = checkBoxGAPB.Checked;
+      bias[4] = checkBoxCobalpB.Checked;
+      bias[5] = checkBoxTMB.Checked;
+      bw = num;
+      bh = num2;
+      cxPx = num3;
+      cxGrad = num4;
+      sigma = num5;
+      blockmode = radioButtonBlock.Checked;
+      meanmode = radioButtonMean.Checked;
+      isctxfile = checkBoxCtx.Checked;
+      ctxfile = textBox1.Text;
+      result = true;
+      Close();
+    }
+
+    /// <summary>
+    /// Reads a box as a number from 0 to max. Otherwise the box is named by its label in a message
+    /// and gets the focus.
+    /// </summary>
+    private bool ReadBox(TextBox box, Label label, uint max, out uint value)
+    {
+      if (uint.TryParse(box.Text, out value) && value <= max)
+      {
+        return true;
+      }
+      MessageBox.Show(this, "Invalid value for " + label.Text.TrimEnd(':'), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+      box.Focus();
+      return false;
+    }
+
+    /// <summary>
     /// The sigma box is editable only while TM is on, since only TM uses it.
     /// </summary>
     private void checkBoxTM_CheckedChanged(object sender, EventArgs e)
