@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using galrevo;
@@ -37,8 +38,10 @@ public unsafe class ConfigFormTests : IDisposable
 
     T C<T>(string name) where T : Control => (T)form.Controls.Find(name, true)[0];
     void Check(string name, bool on = true) { var c = C<ButtonBase>(name); c.GetType().GetProperty("Checked").SetValue(c, on); }
-    void Open(uint tiles = 1) { form.InsertParams(pd, "out.tsip", iF, ac, tiles); form.Show(); }
-    void Click(string name) => C<Button>(name).PerformClick();
+    // The form is not shown (other test classes run dialogs on other threads): a click goes
+    // through OnClick to the wired handler, and Close disposes a form that was never shown.
+    void Open(uint tiles = 1) => form.InsertParams(pd, "out.tsip", iF, ac, tiles);
+    void Click(string name) => typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(C<Button>(name), new object[] { EventArgs.Empty });
 
     [Fact]
     public void OkCopiesTheChangedControlsBack()
@@ -61,7 +64,7 @@ public unsafe class ConfigFormTests : IDisposable
         Assert.Equal(expected, *ac);
         Assert.Equal(1u, form.result);
         Assert.Equal("changed.tsip", form.changedfile);
-        Assert.False(form.Visible);
+        Assert.True(form.IsDisposed);
     }
 
     [Fact]
@@ -147,6 +150,6 @@ public unsafe class ConfigFormTests : IDisposable
         Assert.Equal(before, *ac);
         Assert.Equal(result, form.result);
         Assert.Null(form.changedfile);
-        Assert.False(form.Visible);
+        Assert.True(form.IsDisposed);
     }
 }
