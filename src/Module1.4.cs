@@ -4,9 +4,9 @@ using System.Windows.Forms;
 internal partial class Module1
 {
     /// <summary>
-    /// Undoes the transform tagged pcType 61 in place, one sample per index over im-&gt;height
+    /// Undoes transform 61 in place, one sample per index over im-&gt;pixels
     /// entries of each of the three arrays. Green is rebuilt first, then blue and red from it, so
-    /// the writes must stay in this order. Runs only for version 3 or later and leaves the image
+    /// the writes must stay in this order. Runs only for iec_type 3 or later and leaves the image
     /// untouched otherwise.
     /// </summary>
     internal static unsafe void _A5_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -19,7 +19,7 @@ internal partial class Module1
         if (im->iec_type >= 3 && im->transform == 61)
         {
             // Midpoint used to re-centre the two difference channels, one below half the range of
-            // pcSigBits bits. Example: with pcSigBits 9, offset is (1 << 8) - 1 = 255.
+            // a depth of bits. Example: with bits 9, offset is (1 << 8) - 1 = 255.
             offset = (1 << (im->bits - 1)) - 1;
             i = 0;
 
@@ -39,7 +39,7 @@ internal partial class Module1
                 i += 1;
             }
             // After the loop the image is marked as plain RGB with one fewer significant bit, so
-            // any later call with the same image fails the pcType check and does nothing.
+            // any later call with the same image fails the transform check and does nothing.
             im->pbits -= 1;
             im->chroma_center -= 1;
             im->bits -= 1;
@@ -49,7 +49,7 @@ internal partial class Module1
 
     /// <summary>
     /// Undoes transform 61 like _A5_12toRGB but builds red straight from the first component and
-    /// t4, without the half-blue correction. Both methods accept the same pcType, so the caller
+    /// t4, without the half-blue correction. Both methods accept the same transform, so the caller
     /// picks which one runs.
     /// </summary>
     internal static unsafe void A5_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -85,7 +85,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 50: green is taken as the first component minus half of blue's
+    /// Variant for transform 50: green is taken as the first component minus half of blue's
     /// difference, then red and blue are added back onto green.
     /// </summary>
     internal static unsafe void A5_1toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -120,7 +120,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 63 with red as the base channel and green's difference stored with its
+    /// Variant for transform 63 with red as the base channel and green's difference stored with its
     /// sign flipped.
     /// </summary>
     internal static unsafe void A6_2toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -158,7 +158,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 52 with blue as the base; here the third component is the sign-flipped
+    /// Variant for transform 52 with blue as the base; here the third component is the sign-flipped
     /// difference.
     /// </summary>
     internal static unsafe void A5_3toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -195,7 +195,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 53: blue's difference is corrected by a quarter of red's difference
+    /// Variant for transform 53: blue's difference is corrected by a quarter of red's difference
     /// before green is rebuilt.
     /// </summary>
     internal static unsafe void A5_4toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -233,7 +233,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 66: red is the base, green is sign-flipped, and the blue difference gets
+    /// Variant for transform 66: red is the base, green is sign-flipped, and the blue difference gets
     /// a quarter of green's.
     /// </summary>
     internal static unsafe void A6_5toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -270,7 +270,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 55: blue is the base, with the quarter step taken from red's difference.
+    /// Variant for transform 55: blue is the base, with the quarter step taken from red's difference.
     /// </summary>
     internal static unsafe void A5_6toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
@@ -305,7 +305,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 44: red's difference is corrected by a quarter of blue's difference, and
+    /// Variant for transform 44: red's difference is corrected by a quarter of blue's difference, and
     /// green is then found from half of red's.
     /// </summary>
     internal static unsafe void A4_7toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -342,7 +342,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 69: blue is the base and the sign-flipped difference is held in t3.
+    /// Variant for transform 69: blue is the base and the sign-flipped difference is held in t3.
     /// </summary>
     internal static unsafe void A6_8toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
@@ -379,7 +379,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 46: red is the base. The difference built from the first component is
+    /// Variant for transform 46: red is the base. The difference built from the first component is
     /// added to green, and the sign-flipped value goes to blue.
     /// </summary>
     internal static unsafe void A4_9toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -417,7 +417,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 59: like A5_4toRGB but blue's difference is corrected by half of red's
+    /// Variant for transform 59: like A5_4toRGB but blue's difference is corrected by half of red's
     /// instead of a quarter.
     /// </summary>
     internal static unsafe void A5_10toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -454,7 +454,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 60: blue is the base, with the half step taken from red's difference.
+    /// Variant for transform 60: blue is the base, with the half step taken from red's difference.
     /// </summary>
     internal static unsafe void A5_11toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
     {
@@ -490,7 +490,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 49: red's difference is corrected by half of blue's, and green comes from
+    /// Variant for transform 49: red's difference is corrected by half of blue's, and green comes from
     /// half of the corrected red.
     /// </summary>
     internal static unsafe void A4_12toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -526,7 +526,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 62: the base is the first component minus half the sum of both
+    /// Variant for transform 62: the base is the first component minus half the sum of both
     /// differences.
     /// </summary>
     internal static unsafe void A6_1toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -561,7 +561,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 51: red is the base, found from half the sum with green's difference
+    /// Variant for transform 51: red is the base, found from half the sum with green's difference
     /// sign-flipped.
     /// </summary>
     internal static unsafe void A5_2toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -598,7 +598,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 40: blue is the base, found from half the sum with the third component
+    /// Variant for transform 40: blue is the base, found from half the sum with the third component
     /// sign-flipped.
     /// </summary>
     internal static unsafe void A4_3toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -635,7 +635,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 65: blue's difference gets a quarter of red's first, and that corrected
+    /// Variant for transform 65: blue's difference gets a quarter of red's first, and that corrected
     /// value enters the half-sum.
     /// </summary>
     internal static unsafe void A6_4toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -672,7 +672,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 54: red is the base, and the quarter step uses the sign-flipped green
+    /// Variant for transform 54: red is the base, and the quarter step uses the sign-flipped green
     /// difference.
     /// </summary>
     internal static unsafe void A5_5toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -710,7 +710,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 43: blue is the base, with a quarter step from red's difference before
+    /// Variant for transform 43: blue is the base, with a quarter step from red's difference before
     /// the half-sum.
     /// </summary>
     internal static unsafe void A4_6toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)
@@ -747,7 +747,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Variant for pcType 68: red's difference gets a quarter of blue's, then the half-sum sets
+    /// Variant for transform 68: red's difference gets a quarter of blue's, then the half-sum sets
     /// green.
     /// </summary>
     internal static unsafe void A6_7toRGB(IMAGEc* im, uint* r_ptr, uint* g_ptr, uint* b_ptr)

@@ -5,7 +5,7 @@ internal partial class Module1
     /// <summary>
     /// Undoes the transform with type 0x4E. It needs at least three used planes and that type.
     /// Otherwise it returns with the planes and im unchanged. The three pointers must each hold
-    /// im-&gt;size samples.
+    /// im-&gt;pixels samples.
     /// </summary>
     static internal unsafe void A7_5toRGB(IMAGEc* im, UInt32* r_ptr, UInt32* g_ptr, UInt32* b_ptr)
     {
@@ -13,8 +13,8 @@ internal partial class Module1
         Int32 r, g, b;
 
         int sign = 0x7fffffff;
-        // Offset that recentres a stored difference around zero, 2^(g_order-1)-1. For g_order 9 it
-        // is 255. It is read before g_order is lowered below, so it uses the input bit depth.
+        // Offset that recentres a stored difference around zero, 2^(bits-1)-1. For bits 9 it
+        // is 255. It is read before bits is lowered below, so it uses the input bit depth.
         sign = (1 << ((im)->bits - 1)) - 1;
 
         if ((im)->iec_type < 3 || (im)->transform != 0x4E)

@@ -1,7 +1,7 @@
 internal partial class Module1
 {
     /// <summary>
-    /// Undoes the reversible transform for image type 97 in place over nc-or-more channel planes,
+    /// Undoes the reversible transform for image type 97 in place over iec_type-or-more channel planes,
     /// then marks the image as plain RGB (type 1). Returns untouched when fewer than three channels
     /// are present or the type tag differs.
     /// </summary>
@@ -120,7 +120,7 @@ internal partial class Module1
             g_ptr[i] = (uint)w;
 
             // Only blue carried a difference here, and the transform grew only the height, so
-            // xsize is left as it is.
+            // pbits is left as it is.
             b_ptr[i] = (uint)(v + w);
             r_ptr[i] = (uint)stuff2;
         }
