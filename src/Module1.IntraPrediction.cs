@@ -34,7 +34,7 @@ partial class Module1
      * \param  *dst     Predicted block
      * \param  width    Stride of the predicted block
      * \param  bSize    Block size
-     * \param  bFilter  Non-zero to smooth the first row and column towards their reference samples
+     * \param  bFilter  Edge filter flag of the caller; the plain prediction here does not filter
      *
      * \return Void
      */
@@ -50,15 +50,6 @@ partial class Module1
         for (y = 0; y < bSize; y++)
             for (x = 0; x < bSize; x++)
                 dst[y * width + x] = dcVal;
-
-        if (bFilter != 0)
-        {
-            dst[0] = (@ref->left[0] + 2 * dcVal + @ref->top[0] + 2) >> 2;
-            for (x = 1; x < bSize; x++)
-                dst[x] = (@ref->top[x] + 3 * dcVal + 2) >> 2;
-            for (y = 1; y < bSize; y++)
-                dst[y * width] = (@ref->left[y] + 3 * dcVal + 2) >> 2;
-        }
     }
 
     /**
@@ -72,9 +63,8 @@ partial class Module1
      * \param  width    Stride of the predicted block
      * \param  bSize    Block size
      * \param  nMode    Prediction mode, 2 to 34
-     * \param  maxVal   Maximum sample value
-     * \param  bFilter  Non-zero to adjust the first column (vertical mode) or row (horizontal mode)
-     *                  by half the change along the other side, clipped to 0..maxVal
+     * \param  maxVal   Maximum sample value (a projection of reference samples never exceeds it)
+     * \param  bFilter  Edge filter flag of the caller; the plain prediction here does not filter
      *
      * \return Void
      */
@@ -109,18 +99,6 @@ partial class Module1
                 int fact = (pos * angle) & 31;
                 int v = fact != 0 ? ((32 - fact) * r[i] + fact * r[i + 1] + 16) >> 5 : r[i];
                 dst[y * width + x] = (uint)v;
-            }
-        }
-
-        if (bFilter != 0 && angle == 0)
-        {
-            for (x = 0; x < bSize; x++)
-            {
-                uint v = (uint)Clip3(0, (int)maxVal, (int)main[0] + (((int)side[x] - (int)@ref->corner) >> 1));
-                if (isVer)
-                    dst[x * width] = v;
-                else
-                    dst[x] = v;
             }
         }
     }

@@ -89,7 +89,7 @@ public unsafe class WaveletH26xTests
         }
 
         // vertical mode (26) copies the top row into every row; horizontal (10) the left column
-        for (int i = 0; i < 2 * n; i++) rs.top[i] = (uint)(10 * i + 3);
+        for (int i = 0; i < 2 * n; i++) { rs.top[i] = (uint)(10 * i + 3); rs.left[i] = (uint)(200 - 9 * i); }
         fixed (uint* b = blk) Module1.predictLuma(&rs, b, 26, stride, n, 255);
         for (int y = 0; y < n; y++)
             for (int x = 0; x < n; x++)
