@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 public unsafe struct AutoConfig
 {
     public int NrTablesSet;            // 0: coding method: 0 LOCO, 1 TSIP, 3 HXC, 4 HXC2, 5 bit plane, 6 CoBaLP2
-    public int predMode;               // 4
+    public int HXCtolAuto;             // 4
     public uint maxTileWidth;          // 8
     public int histogramType;          // 12
     public int tableCoder;             // 16
@@ -31,7 +31,6 @@ public unsafe struct AutoConfig
     public bool significanceFlagOn;
     public bool colFlagsOn;
     public bool predFlagsOn;
-    public int HXCtolAuto;
     public int HXC2auto;
     public int indexCoding;
     public int indexAdjacency;

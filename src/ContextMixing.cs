@@ -1,5 +1,5 @@
 /// <summary>
-/// Prediction modes, numbered as AutoConfig.predMode and rct_auto_pred_mode hold them.
+/// Prediction modes, numbered as AutoConfig.rct_auto_pred_mode holds them.
 /// </summary>
 public static class ContextMixing
 {

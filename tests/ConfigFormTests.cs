@@ -19,7 +19,7 @@ public unsafe class ConfigFormTests : IDisposable
         pd->numChannels = 3; pd->width = pd->height = 16; iF->nrPixels = 256; iF->colNoCt = 100;
         // A TSIP proposal whose settings the handlers leave as they are.
         AutoConfig a = default(AutoConfig);
-        a.NrTablesSet = 1; a.predMode = ContextMixing.LOCO_MED; a.rct_auto_pred_mode = 3;
+        a.NrTablesSet = 1; a.rct_auto_pred_mode = ContextMixing.LOCO_MED;
         a.maxTileWidth = 256; a.histogramType = 1; a.tableCoder = 1; a.cpalInterleaving = Tile2.cpalYYuvuv;
         a.rct_auto_pred_table = a.last_rct_auto_pred_table = RCT_AutoTable.rct_3_6_auto_pred_table;
         a.nopred_rct_auto_pred_table = RCT_AutoTable.rgb_auto_pred_table;
@@ -58,7 +58,7 @@ public unsafe class ConfigFormTests : IDisposable
         Assert.Equal("Compress", C<Button>("buttonOK").Text);
         Click("buttonOK");
 
-        expected.predMode = ContextMixing.LOCO_PRED_PAETH; expected.rct_auto_pred_mode = 2;
+        expected.rct_auto_pred_mode = ContextMixing.LOCO_PRED_PAETH;
         expected.rct_auto_pred_table = RCT_AutoTable.rct_1_2_auto_pred_table;
         expected.skipRLC = false; expected.histogramType = 2; expected.tolHXC2Pred3G = 77;
         Assert.Equal(expected, *ac);
@@ -109,7 +109,7 @@ public unsafe class ConfigFormTests : IDisposable
     [Fact]
     public void NoPredSwitchesTheColourTransformTable()
     {
-        ac->predMode = ContextMixing.LOCO_NO_PRED;
+        ac->rct_auto_pred_mode = ContextMixing.LOCO_NO_PRED;
         Open();
         Assert.Equal(RCT_AutoTable.rgb_auto_pred_table, ac->rct_auto_pred_table);
         Assert.True(C<RadioButton>("radioButtonRGB").Checked);

@@ -159,8 +159,8 @@ namespace galrevo
 				this.Text += " of " + numberOfTiles;
 				this.groupBoxSegmentation.Enabled = false;
 			}
-			// A predMode not listed here leaves the prediction buttons unchanged.
-			switch(aC->predMode)
+			// A prediction mode not listed here leaves the prediction buttons unchanged.
+			switch(aC->rct_auto_pred_mode)
 			{
 			case ContextMixing.LOCO_NO_PRED : this.radioButtonNoPred.Checked = true; break;
 			case ContextMixing.LOCO_LEFT_NEIGH : this.radioButtonLeftNeighbour.Checked = true; break;

@@ -203,14 +203,6 @@ namespace galrevo {
 			if (radioButtonLuminanceSorting.Checked) autoC->paletteSortingType = 1;
 			else if (radioButtonGRBSorting.Checked && autoC->paletteSortingType == 1) autoC->paletteSortingType = 0;
 
-			if (radioButtonNoPred.Checked) autoC->predMode = ContextMixing.LOCO_NO_PRED;
-			else if (radioButtonLeftNeighbour.Checked) autoC->predMode = ContextMixing.LOCO_LEFT_NEIGH;
-			else if (radioButtonPaeth.Checked) autoC->predMode = ContextMixing.LOCO_PRED_PAETH;
-			else if (radioButtonMED.Checked) autoC->predMode = ContextMixing.LOCO_MED;
-			else if (radioButtonMEDPAETH.Checked) autoC->predMode = ContextMixing.LOCO_MEDPAETH;
-			else if (radioButtonExtern.Checked) autoC->predMode = ContextMixing.LOCO_EXTERN;
-			else if (radioButtonH26x.Checked) autoC->predMode = ContextMixing.LOCO_26x;
-
 			if (radioButtonMTF.Checked) autoC->tableCoder = 0;
 			else if (radioButtonIFC.Checked) autoC->tableCoder = 1;
 			else if (radioButtonHXC3.Checked) autoC->tableCoder = 2;

@@ -36,7 +36,7 @@ typedef struct
 typedef struct
 {
 	int NrTablesSet;                     /* 0 */
-	int predMode;                        /* 4 */
+	int HXCtolAuto;                      /* 4 */
 	unsigned int maxTileWidth;           /* 8 */
 	int histogramType;                   /* 12 */
 	int tableCoder;                      /* 16 */
