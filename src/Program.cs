@@ -68,12 +68,28 @@ namespace galrevo
         logFile = config.textBoxLogFile.Text;
       }
 
-      if (aC.rct_auto_pred_mode == ContextMixing.LOCO_EXTERN)
+      // The dialog's choice is copied before Dispose frees its pred and bias arrays.
+      ExternalPredictionParams ep = new ExternalPredictionParams();
+      bool external = aC.rct_auto_pred_mode == ContextMixing.LOCO_EXTERN;
+      byte[] ctxfile = null;
+      if (external)
       {
         using (ExternalPrediction prediction = new ExternalPrediction())
         {
           prediction.ShowDialog();
           if (!prediction.result) return null;
+          for (int i = 0; i < 6; i++)
+          {
+            ep.pred[i] = prediction.pred[i];
+            ep.bias[i] = prediction.bias[i];
+          }
+          ep.bw = prediction.bw;
+          ep.bh = prediction.bh;
+          ep.cxPx = prediction.cxPx;
+          ep.cxGrad = prediction.cxGrad;
+          ep.sigma = prediction.sigma;
+          ep.mode = prediction.blockmode ? 0u : prediction.meanmode ? 1u : 2u;
+          if (prediction.isctxfile) ctxfile = Encoding.UTF8.GetBytes(prediction.ctxfile + "\0");
         }
       }
 
@@ -83,7 +99,11 @@ namespace galrevo
         MessageBox.Show("Cannot write " + output + ".", "galrevo");
         return null;
       }
-      Module1.EncodePic(pd, file, null, &aC, &iF, null, null);
+      fixed (byte* name = ctxfile)
+      {
+        ep.ctxfile = name;
+        Module1.EncodePic(pd, file, external ? &ep : null, &aC, &iF, null, null);
+      }
       Module1.fclose(file);
 
       if (log)

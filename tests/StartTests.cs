@@ -79,17 +79,29 @@ public unsafe class StartTests
                 config.checkBoxLogFile.Checked = true;
                 config.textBoxLogFile.Text = log;
             }
+            if (f is galrevo.ExternalPrediction)
+            {
+                Control<CheckBox>(f, "checkBoxPaeth").Checked = false;
+                Control<CheckBox>(f, "checkBoxTM").Checked = true;
+                Control<CheckBox>(f, "checkBoxMEDB").Checked = true;
+                Control<TextBox>(f, "textBoxWidth").Text = "8";
+                Control<TextBox>(f, "textBoxSigma").Text = "3";
+                Control<CheckBox>(f, "checkBoxCtx").Checked = true;
+                Control<TextBox>(f, "textBox1").Text = "ab";
+            }
             Control<Button>(f, "buttonOK").PerformClick();
         });
 
         Assert.Equal(new[] { "ConfigForm", "ExternalPrediction" }, seen);
         Assert.Equal(output, written);
         // width, height, channels, bit depth, cpal, palette size; method TSIP, RCT A2_1, prediction extern
-        uint[] v = ReadFibos(output, 9 + 12);
+        uint[] v = ReadFibos(output, 9 + 21 + 12);
         Assert.Equal(new uint[] { 2, 2, 3, 8, 0, 0, 1, 14, 5 }, v.Take(9));
+        // use and bias flags (MED, Paeth, Linear, GAP, CoBALP, TM), bw, bh, cxPx, cxGrad, sigma, block mode, context file "ab"
+        Assert.Equal(new uint[] { 1, 0, 1, 1, 1, 1, 1, 0, 0, 0, 0, 0, 8, 24, 2, 4, 3, 0, 2, 'a', 'b' }, v.Skip(9).Take(21));
         for (int c = 0; c < 3; c++)
             for (int i = 0; i < 4; i++)
-                Assert.Equal(new[] { colours[i].R, colours[i].G, colours[i].B }[c], v[9 + c * 4 + i]);
+                Assert.Equal(new[] { colours[i].R, colours[i].G, colours[i].B }[c], v[30 + c * 4 + i]);
         Assert.Equal(new[] { png + "\t" + output + "\tmode 1\tRCT 14\tprediction 5" }, File.ReadAllLines(log));
         Directory.Delete(dir, true);
     }

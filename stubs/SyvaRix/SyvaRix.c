@@ -6,9 +6,10 @@
  *    and the Fibonacci code of a value (WriteFiboToStream, GetFiboFromStream);
  *  - GetPicDataFromPNG_fast (PNG through libpng), GetNumColours;
  *  - EncodePic, which does not compress: it writes the picture's geometry, the chosen coding
- *    method, RCT code and prediction mode, then every sample, each as a Fibonacci code.
+ *    method, RCT code and prediction mode, the external prediction's choice when there is one,
+ *    then every sample, each as a Fibonacci code.
  * The structs below are declared the same way on the C# side (src/PicData.cs, src/BitBuffer.cs,
- * the head of src/AutoConfig.cs).
+ * the head of src/AutoConfig.cs, src/ExternalPredictionParams.cs).
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -43,6 +44,16 @@ typedef struct
 	unsigned char rct_auto_pred_mode;    /* 20 */
 	unsigned char rct_auto_pred_table;   /* 21 */
 } AutoConfig;
+
+/* what the external prediction dialog hands on (src/ExternalPredictionParams.cs) */
+typedef struct
+{
+	unsigned char pred[6];               /* use flags: MED, Paeth, Linear, GAP, CoBALP, TM */
+	unsigned char bias[6];               /* bias flags, same order */
+	unsigned int bw, bh, cxPx, cxGrad, sigma;
+	unsigned int mode;                   /* 0 block, 1 mean, 2 context */
+	const char *ctxfile;                 /* NULL unless the context file box is checked */
+} ExternalPredictionParams;
 
 /* Binds a buffer to a stream opened "wb" or "rb"; the stream is read or written MSB first. */
 BitBuffer *BufferOpenWrite(FILE *file)
@@ -242,13 +253,16 @@ unsigned int GetNumColours(PicData *pd, unsigned int *maxVal)
 /*
  * Plain stand-in for the encoder, no compression: writes as Fibonacci codes width, height,
  * numChannels, bitperchan, cpal, palSize and the palette bytes, then the coding method
- * (NrTablesSet), RCT code and prediction mode of aC, then every sample plane by plane.
+ * (NrTablesSet), RCT code and prediction mode of aC; when param (the external prediction's
+ * choice) is not NULL, its six use and six bias flags, bw, bh, cxPx, cxGrad, sigma, mode and the
+ * context file's name as its length and its bytes; then every sample plane by plane.
  * The remaining arguments are not used.
  */
 void EncodePic(PicData *pd, FILE *file, void *param, AutoConfig *aC, void *iF, void *iv, void *bs)
 {
 	BitBuffer *bb = BufferOpenWrite(file);
-	unsigned int i;
+	ExternalPredictionParams *ep = param;
+	unsigned int i, len;
 
 	WriteFiboToStream(bb, pd->width);
 	WriteFiboToStream(bb, pd->height);
@@ -260,6 +274,20 @@ void EncodePic(PicData *pd, FILE *file, void *param, AutoConfig *aC, void *iF, v
 	WriteFiboToStream(bb, (unsigned int)aC->NrTablesSet);
 	WriteFiboToStream(bb, aC->rct_auto_pred_table);
 	WriteFiboToStream(bb, aC->rct_auto_pred_mode);
+	if (ep)
+	{
+		for (i = 0; i < 6; i++) WriteFiboToStream(bb, ep->pred[i]);
+		for (i = 0; i < 6; i++) WriteFiboToStream(bb, ep->bias[i]);
+		WriteFiboToStream(bb, ep->bw);
+		WriteFiboToStream(bb, ep->bh);
+		WriteFiboToStream(bb, ep->cxPx);
+		WriteFiboToStream(bb, ep->cxGrad);
+		WriteFiboToStream(bb, ep->sigma);
+		WriteFiboToStream(bb, ep->mode);
+		len = ep->ctxfile ? (unsigned int)strlen(ep->ctxfile) : 0;
+		WriteFiboToStream(bb, len);
+		for (i = 0; i < len; i++) WriteFiboToStream(bb, (unsigned char)ep->ctxfile[i]);
+	}
 	for (i = 0; i < pd->size * pd->numChannels; i++) WriteFiboToStream(bb, pd->data[i]);
 	BufferClose(bb);
 }
