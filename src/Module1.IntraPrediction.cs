@@ -34,7 +34,8 @@ partial class Module1
      * \param  *dst     Predicted block
      * \param  width    Stride of the predicted block
      * \param  bSize    Block size
-     * \param  bFilter  Edge filter flag of the caller; the plain prediction here does not filter
+     * \param  bFilter  Edge filter flag: when not 0, the first row and the first column are
+     *                  smoothed towards their reference samples
      *
      * \return Void
      */
@@ -50,6 +51,15 @@ partial class Module1
         for (y = 0; y < bSize; y++)
             for (x = 0; x < bSize; x++)
                 dst[y * width + x] = dcVal;
+
+        if (bFilter != 0)
+        {
+            dst[0] = (@ref->left[0] + 2 * dcVal + @ref->top[0] + 2) >> 2;
+            for (x = 1; x < bSize; x++)
+                dst[x] = (@ref->top[x] + 3 * dcVal + 2) >> 2;
+            for (y = 1; y < bSize; y++)
+                dst[y * width] = (@ref->left[y] + 3 * dcVal + 2) >> 2;
+        }
     }
 
     /**
@@ -63,8 +73,9 @@ partial class Module1
      * \param  width    Stride of the predicted block
      * \param  bSize    Block size
      * \param  nMode    Prediction mode, 2 to 34
-     * \param  maxVal   Maximum sample value (a projection of reference samples never exceeds it)
-     * \param  bFilter  Edge filter flag of the caller; the plain prediction here does not filter
+     * \param  maxVal   Maximum sample value, to which the edge filter clips
+     * \param  bFilter  Edge filter flag: when not 0, modes 10 and 26 add half the change along
+     *                  the other side from the corner to the first row or column
      *
      * \return Void
      */
@@ -101,5 +112,10 @@ partial class Module1
                 dst[y * width + x] = (uint)v;
             }
         }
+
+        if (bFilter != 0 && angle == 0)
+            for (x = 0; x < bSize; x++)
+                dst[isVer ? (uint)x * width : (uint)x] =
+                    (uint)Clip3(0, (int)maxVal, (int)main[0] + (((int)side[x] - (int)@ref->corner) >> 1));
     }
 }

@@ -74,7 +74,7 @@ public unsafe class WaveletH26xTests
     }
 
     [Fact]
-    public void PredictLumaFlatInEveryModeAndVerticalHorizontalCopy()
+    public void PredictLumaFlatInEveryModeCopiesAndEdgeFilters()
     {
         const uint n = 8, stride = 16;
         uint[] blk = new uint[stride * n];
@@ -88,17 +88,31 @@ public unsafe class WaveletH26xTests
                     Assert.True(blk[y * stride + x] == 77, $"mode {mode} at ({x},{y}): {blk[y * stride + x]}");
         }
 
-        // vertical mode (26) copies the top row into every row; horizontal (10) the left column
-        for (int i = 0; i < 2 * n; i++) { rs.top[i] = (uint)(10 * i + 3); rs.left[i] = (uint)(200 - 9 * i); }
-        fixed (uint* b = blk) Module1.predictLuma(&rs, b, 26, stride, n, 255);
-        for (int y = 0; y < n; y++)
-            for (int x = 0; x < n; x++)
-                Assert.Equal(rs.top[x], blk[y * stride + x]);
-
+        // horizontal (10) copies the left column; with the top row at the corner's value the edge filter keeps the first row
         for (int i = 0; i < 2 * n; i++) { rs.top[i] = 77; rs.left[i] = (uint)(200 - 9 * i); }
         fixed (uint* b = blk) Module1.predictLuma(&rs, b, 10, stride, n, 255);
         for (int y = 0; y < n; y++)
             for (int x = 0; x < n; x++)
                 Assert.Equal(rs.left[y], blk[y * stride + x]);
+
+        // vertical (26) copies the top row; the edge filter adds half the left column's change
+        // from the corner to the first column, held to maxVal
+        const uint m = 4;
+        rs.corner = 100;
+        uint[] left = { 180, 300, 50, 101 };
+        for (int i = 0; i < m; i++) { rs.top[i] = (uint)(200 + i); rs.left[i] = left[i]; }
+        fixed (uint* b = blk) Module1.predictLuma(&rs, b, 26, stride, m, 255);
+        uint[] firstColumn = { 240, 255, 175, 200 };
+        for (int y = 0; y < m; y++)
+            for (int x = 0; x < m; x++)
+                Assert.Equal(x == 0 ? firstColumn[y] : rs.top[x], blk[y * stride + x]);
+
+        // DC (45) with the first row and column smoothed towards their reference samples
+        for (int i = 0; i < m; i++) { rs.top[i] = (uint)(10 + 10 * i); rs.left[i] = (uint)(50 + 10 * i); }
+        fixed (uint* b = blk) Module1.predictLuma(&rs, b, Module1.DC_IDX, stride, m, 255);
+        uint[] dc = { 38, 39, 41, 44, 49, 45, 45, 45, 51, 45, 45, 45, 54, 45, 45, 45 };
+        for (int y = 0; y < m; y++)
+            for (int x = 0; x < m; x++)
+                Assert.Equal(dc[y * m + x], blk[y * stride + x]);
     }
 }
