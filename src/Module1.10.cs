@@ -148,7 +148,7 @@ int* tp = (int*)templ;
 				grad_N_NE = abs(tp[3] - tp[1]);
 			else
 				grad_N_NE = grad_N_NW;
-			int use_N = 0;
+			int use_N = 1;
 			int use_W = use_N;
 			// The side with the larger gradient loses part of its nearest weight. The weight>2
 			// guard keeps the unsigned weight above zero after subtracting w_grad_dir=2.
@@ -176,8 +176,7 @@ int* tp = (int*)templ;
 					weight1--;
 				}
 			}
-			// use_W and use_N are always 0 here, so the W and N equal-value boosts below never
-			// apply. Only the diagonal and farther matches add weight.
+			// The W and N equal-value boosts apply only to a side that kept its nearest weight.
 			if (curr_px == px_ptr[pos-1] && use_W != 0)
 			{
 				sum1 += w_equal * (uint) tp[0];
@@ -305,8 +304,9 @@ int* tp = (int*)templ;
 	return abs_err;
 }
 /// <summary>
-/// Inverse-squared-error weighting: w_i = (1/S_i) / sum_j(1/S_j). For example, S=(1,2,4) gives
-/// weights of about 0.57, 0.29 and 0.14.
+/// Inverse-squared-error weighting: w_i = (1/S_i) / sum_j(1/S_j), with 0.00001 added to each S so
+/// that an exact predictor (S=0) keeps a finite weight. For example, S=(1,2,4) gives weights of
+/// about 0.57, 0.29 and 0.14.
 /// </summary>
 internal static void update_weights_e(PREDE* p_predE, ushort px, int abs_err, uint reset)
 {
@@ -328,7 +328,7 @@ double* x4 = p_predE->weights + px*3;
 		sum = sum+1.0/(p_predE->sq_err[px*3 + i] + 0.00001);
 
 	for (var i = 0; i < 3; i++)
-		x4[i] = 1 / (p_predE->sq_err[px*3 + i] * sum);
+		x4[i] = 1 / ((p_predE->sq_err[px*3 + i] + 0.00001) * sum);
 
 	// Every reset-th occurrence of px halves the accumulated errors so the weights keep adapting.
 	// It is skipped while errors are small (min <= 1) to keep them from decaying toward zero.

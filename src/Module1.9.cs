@@ -73,17 +73,14 @@ internal partial class Module1
 
 	internal static unsafe void free_hist(HIST_LIST_ELEM2* hist_elem)
 	{
-		// This walks to the last list element and frees only that one.
+		// The rest of the list is freed first, then this element.
 		if (hist_elem->next != null)
 		{
 			free_hist(hist_elem->next);
 		}
-		else
+		if (hist_elem != null)
 		{
-			if (hist_elem != null)
-			{
-				free(hist_elem);
-			}
+			free(hist_elem);
 		}
 	}
 

@@ -103,11 +103,11 @@ unsafe partial class Module1
     public static extern void RegisterModuleUninitializer(EventHandler p0);
     [DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     public static extern void _cexit();
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr100.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     public static extern void* _encode_pointer( void*  p0);
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr100.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     public static extern void* _decode_pointer( void*  p0);
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("msvcr100.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     public static extern void* _encoded_null();
     [DllImport("vcruntime140d.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     public static extern int __FrameUnwindFilter( _EXCEPTION_POINTERS*  p0);

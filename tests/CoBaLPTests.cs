@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 public unsafe class CoBaLPTests
@@ -76,6 +77,21 @@ public unsafe class CoBaLPTests
                 }
         }
         Assert.True(sumRes < sumLeft, $"mode {mode}: residuals {sumRes}, left neighbour {sumLeft}");
+    }
+
+    [Fact]
+    public void ErrorWeightsStayFiniteWhenAPredictorWasExact()
+    {
+        // Fresh weights with no error yet: predictor 0 hits the error exactly, so its sum stays 0.
+        PREDE pe = default;
+        pe.pred[0] = 5;
+        pe.pred[1] = 3;
+        pe.pred[2] = 9;
+        Module1.update_weights_e(&pe, 7, 5, 64);
+        double[] w = { pe.weights[21], pe.weights[22], pe.weights[23] };
+        Assert.All(w, x => Assert.False(double.IsInfinity(x) || double.IsNaN(x)));
+        Assert.Equal(1.0, w.Sum(), 9);
+        Assert.True(w[0] > 0.999);
     }
 
     [Fact]

@@ -1,12 +1,18 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using Xunit;
 
 public unsafe class ContextTreeTests
 {
     static T* New<T>() where T : unmanaged => (T*)Module1.calloc(1u, (uint)sizeof(T));
+
+    // glibc's heap statistics: uordblks (the 8th field) is the space in use by malloc's callers.
+    [DllImport("libc")]
+    static extern MallInfo2 mallinfo2();
+    struct MallInfo2 { public UIntPtr arena, ordblks, smblks, hblks, hblkhd, usmblks, fsmblks, uordblks, fordblks, keepcost; }
 
     [Fact]
     public void Trees_AreBuiltCountedRatedAndFreed()
@@ -65,6 +71,19 @@ public unsafe class ContextTreeTests
 
         Module1.free_tree_recursive(root2);
         Assert.Equal(start, Module1.lfdNr);
+
+        // Releasing a node frees every element of its histogram list, not only the last one.
+        root2 = New<C_TREE_NODE_2>();
+        root2->id = (int)Module1.lfdNr++;
+        for (int i = 0; i < 2000; i++)
+        {
+            HIST_LIST_ELEM2* e = Elem(i, i, 1);
+            e->next = root2->histogram_pntr;
+            root2->histogram_pntr = e;
+        }
+        ulong inUse = (ulong)mallinfo2().uordblks;
+        Module1.free_tree_recursive(root2);
+        Assert.True(inUse - (ulong)mallinfo2().uordblks >= 2000u * (ulong)sizeof(HIST_LIST_ELEM2));
     }
 
     static HIST_LIST_ELEM2* Elem(int a, int b, uint count)
