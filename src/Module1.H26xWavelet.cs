@@ -164,7 +164,7 @@ partial class Module1
      * \return true if the 2 configurations match
      */
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ayy(H26xConfiguration c1, H26xConfiguration c2)
+    internal unsafe static bool configurationsMatch(H26xConfiguration c1, H26xConfiguration c2)
     {
         for (int i = 0; i < NUM_BLOCK_SIZES; ++i)
             if (c1.allowedBlkSizes[i] != c2.allowedBlkSizes[i])
@@ -187,10 +187,10 @@ partial class Module1
      * \return false if the 2 configurations match
      */
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ayz(H26xConfiguration c1, H26xConfiguration c2)
+    internal static bool configurationsDiffer(H26xConfiguration c1, H26xConfiguration c2)
     {
-        // The result is always the negation of ayy on the same two configurations.
-        return !ayy(c1, c2);
+        // The result is always the negation of configurationsMatch on the same two configurations.
+        return !configurationsMatch(c1, c2);
     }
 
     /**

@@ -410,24 +410,22 @@ internal unsafe partial class Module1
     /// </summary>
     internal static uint getNumberOfTiles(PicData* pD, uint tileSize)
     {
-        uint tilesX;
         uint tilesY;
-        uint nrOfTiles;
+        uint tilesX;
 
-        tilesX = (uint)(pD->height / tileSize);
+        tilesY = pD->height / tileSize;
 
         // rest
         if (pD->height % tileSize != 0)
-            tilesX++;
+            tilesY++;
 
-        tilesY = (uint)(pD->width / tileSize);
+        tilesX = pD->width / tileSize;
 
         // rest
         if (pD->width % tileSize != 0)
-            tilesY++;
+            tilesX++;
 
-        nrOfTiles = tilesY * tilesX;
-        return (nrOfTiles);
+        return tilesY * tilesX;
     }
 
     /// <summary>
@@ -798,8 +796,7 @@ internal unsafe partial class Module1
     {
 
 
-        double a = bbc(_X, _Y);
-        return a;
+        return _Pow_int(_X, _Y);
 
     }
 
@@ -808,7 +805,7 @@ internal unsafe partial class Module1
     /// returns the reciprocal, and an exponent of 0 returns 1 without squaring. For example, x^5 is
     /// x * x^4.
     /// </summary>
-    internal static double bbc(double _X, Int32 _Y)
+    internal static double _Pow_int(double _X, Int32 _Y)
     {
 
         uint l_Mask;

@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
 	/// <summary>
-	/// Feeds the current errors of the active predictors (temp0, temp1, temp11, temp2) into the
-	/// statistics of context px, then rebuilds that context's blending weights pm2, pm1, pm6 and
-	/// pm8. pred_mode is a bit set: 1 selects the 1st predictor, 2 the 2nd, 4 the 3rd and 16 the
+	/// Feeds the current errors of the active predictors (err2a, err2b, err_TM, err_R) into the
+	/// statistics of context px, then rebuilds that context's blending weights coeff_2a, coeff_2b,
+	/// coeff_TM and coeff_R. pred_mode is a bit set: 1 selects the 1st predictor, 2 the 2nd, 4 the 3rd and 16 the
 	/// 4th. Only the pair, triple and all-four combinations have weight rules. A mode with a single
 	/// predictor still accumulates its sums, but leaves the weights untouched.
 	/// </summary>
@@ -29,30 +29,30 @@ internal partial class Module1
 		{
 			if (0 != (pred_mode & 1)) // 1st predictor
 			{
-				p_m->sum_abs_x1x_all[px] += Math.Abs(p_m->temp0);
+				p_m->sum_abs_x1x_all[px] += Math.Abs(p_m->err2a);
 				// The product is formed in double and then stored back as float, so small
 				// increments are lost once the sum becomes large relative to them.
-				p_m->sum_z2_all[px] = (float)(p_m->sum_z2_all[px] + (double)p_m->temp0 * p_m->temp0);
+				p_m->sum_z2_all[px] = (float)(p_m->sum_z2_all[px] + (double)p_m->err2a * p_m->err2a);
 			}
 			if (0 != (pred_mode & 2)) // 2nd predictor
 			{
-				p_m->sum_abs_x2x_all[px] += Math.Abs(p_m->temp1);
-				p_m->sum_z22_all[px] = (float)(p_m->sum_z22_all[px] + (double)p_m->temp1 * p_m->temp1);
+				p_m->sum_abs_x2x_all[px] += Math.Abs(p_m->err2b);
+				p_m->sum_z22_all[px] = (float)(p_m->sum_z22_all[px] + (double)p_m->err2b * p_m->err2b);
 			}
 			if (0 != (pred_mode & 4)) // 3rd predictor
 			{
-				p_m->sum_abs_x3x_all[px] += Math.Abs(p_m->temp11);
-				p_m->sum_z32_all[px] = (float)(p_m->sum_z32_all[px] + (double)p_m->temp11 * p_m->temp11);
+				p_m->sum_abs_x3x_all[px] += Math.Abs(p_m->err_TM);
+				p_m->sum_z32_all[px] = (float)(p_m->sum_z32_all[px] + (double)p_m->err_TM * p_m->err_TM);
 			}
 			if (0 != (pred_mode & 16)) // 4th predictor
 			{
-				p_m->sum_abs_x4x_all[px] += Math.Abs(p_m->temp2);
-				p_m->sum_z42_all[px] = (float)(p_m->sum_z42_all[px] + (double)p_m->temp2 * p_m->temp2);
+				p_m->sum_abs_x4x_all[px] += Math.Abs(p_m->err_R);
+				p_m->sum_z42_all[px] = (float)(p_m->sum_z42_all[px] + (double)p_m->err_R * p_m->err_R);
 			}
 			switch (pred_mode) // caculation of parameter estimates of weighting parameters
 			{
 				case 3:
-					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->temp0 * p_m->temp1);
+					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->err2a * p_m->err2b);
 					// count_px is never halved, so once a context reaches 5 updates it stays in
 					// the estimated branch for good.
 					if (count_px[px] >= 5u)
@@ -69,7 +69,7 @@ internal partial class Module1
 						b = Math.Min(16.0d, 1.0d / (a - Math.Abs((double)p_m->corr_coef_12[px])));
 						// A predictor's raw weight is the other predictor's summed absolute error
 						// over its own, raised to b. Example: S1 = 10, S2 = 20 and b = 2 give g =
-						// 4 and e = 0.25, which normalise later to pm2 ≈ 0.94 and pm1 ≈ 0.06. The
+						// 4 and e = 0.25, which normalise later to coeff_2a ≈ 0.94 and coeff_2b ≈ 0.06. The
 						// more correlated the errors, the larger b and the sharper the preference.
 						g = (float)Math.Pow(p_m->sum_abs_x2x_all[px] / p_m->sum_abs_x1x_all[px], b);
 						e = (float)Math.Pow(p_m->sum_abs_x1x_all[px] / p_m->sum_abs_x2x_all[px], b);
@@ -81,7 +81,7 @@ internal partial class Module1
 					}
 					break;
 				case 5:
-					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->temp0 * p_m->temp11);
+					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->err2a * p_m->err_TM);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_13[px] = (float)(p_m->sum_z1z3_all[px] / (double)(float)Math.Sqrt(p_m->sum_z2_all[px] * p_m->sum_z32_all[px]));
@@ -96,7 +96,7 @@ internal partial class Module1
 					}
 					break;
 				case 17:
-					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->temp0 * p_m->temp2);
+					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->err2a * p_m->err_R);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_14[px] = (float)(p_m->sum_z1z4_all[px] / (double)(float)Math.Sqrt(p_m->sum_z2_all[px] * p_m->sum_z42_all[px]));
@@ -111,7 +111,7 @@ internal partial class Module1
 					}
 					break;
 				case 6:
-					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->temp1 * p_m->temp11);
+					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->err2b * p_m->err_TM);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_23[px] = (float)(p_m->sum_z2z3_all[px] / (double)(float)Math.Sqrt(p_m->sum_z22_all[px] * p_m->sum_z32_all[px]));
@@ -126,7 +126,7 @@ internal partial class Module1
 					}
 					break;
 				case 18:
-					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->temp1 * p_m->temp2);
+					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->err2b * p_m->err_R);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_24[px] = (float)(p_m->sum_z2z4_all[px] / (double)(float)Math.Sqrt(p_m->sum_z22_all[px] * p_m->sum_z42_all[px]));
@@ -141,7 +141,7 @@ internal partial class Module1
 					}
 					break;
 				case 20:
-					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->temp11 * p_m->temp2);
+					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->err_TM * p_m->err_R);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_34[px] = (float)(p_m->sum_z3z4_all[px] / (double)(float)Math.Sqrt(p_m->sum_z32_all[px] * p_m->sum_z42_all[px]));
@@ -156,9 +156,9 @@ internal partial class Module1
 					}
 					break;
 				case 7:
-					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->temp0 * p_m->temp1);
-					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->temp0 * p_m->temp11);
-					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->temp1 * p_m->temp11);
+					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->err2a * p_m->err2b);
+					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->err2a * p_m->err_TM);
+					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->err2b * p_m->err_TM);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_12[px] = (float)(p_m->sum_z1z2_all[px] / (double)(float)Math.Sqrt(p_m->sum_z2_all[px] * p_m->sum_z22_all[px]));
@@ -209,9 +209,9 @@ internal partial class Module1
 					}
 					break;
 				case 21:
-					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->temp0 * p_m->temp2);
-					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->temp0 * p_m->temp11);
-					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->temp11 * p_m->temp2);
+					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->err2a * p_m->err_R);
+					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->err2a * p_m->err_TM);
+					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->err_TM * p_m->err_R);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_14[px] = (float)(p_m->sum_z1z4_all[px] / (double)(float)Math.Sqrt(p_m->sum_z2_all[px] * p_m->sum_z42_all[px]));
@@ -252,9 +252,9 @@ internal partial class Module1
 					}
 					break;
 				case 22:
-					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->temp1 * p_m->temp2);
-					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->temp1 * p_m->temp11);
-					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->temp11 * p_m->temp2);
+					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->err2b * p_m->err_R);
+					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->err2b * p_m->err_TM);
+					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->err_TM * p_m->err_R);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_24[px] = (float)(p_m->sum_z2z4_all[px] / (double)(float)Math.Sqrt(p_m->sum_z22_all[px] * p_m->sum_z42_all[px]));
@@ -295,9 +295,9 @@ internal partial class Module1
 					}
 					break;
 				case 19:
-					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->temp0 * p_m->temp1);
-					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->temp0 * p_m->temp2);
-					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->temp1 * p_m->temp2);
+					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->err2a * p_m->err2b);
+					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->err2a * p_m->err_R);
+					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->err2b * p_m->err_R);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_12[px] = (float)(p_m->sum_z1z2_all[px] / (double)(float)Math.Sqrt(p_m->sum_z2_all[px] * p_m->sum_z22_all[px]));
@@ -318,12 +318,12 @@ internal partial class Module1
 					}
 					break;
 				case 23:
-					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->temp0 * p_m->temp1);
-					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->temp0 * p_m->temp2);
-					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->temp0 * p_m->temp11);
-					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->temp1 * p_m->temp2);
-					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->temp1 * p_m->temp11);
-					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->temp11 * p_m->temp2);
+					p_m->sum_z1z2_all[px] = (float)(p_m->sum_z1z2_all[px] + (double)p_m->err2a * p_m->err2b);
+					p_m->sum_z1z4_all[px] = (float)(p_m->sum_z1z4_all[px] + (double)p_m->err2a * p_m->err_R);
+					p_m->sum_z1z3_all[px] = (float)(p_m->sum_z1z3_all[px] + (double)p_m->err2a * p_m->err_TM);
+					p_m->sum_z2z4_all[px] = (float)(p_m->sum_z2z4_all[px] + (double)p_m->err2b * p_m->err_R);
+					p_m->sum_z2z3_all[px] = (float)(p_m->sum_z2z3_all[px] + (double)p_m->err2b * p_m->err_TM);
+					p_m->sum_z3z4_all[px] = (float)(p_m->sum_z3z4_all[px] + (double)p_m->err_TM * p_m->err_R);
 					if (count_px[px] >= 5u)
 					{
 						p_m->corr_coef_12[px] = (float)(p_m->sum_z1z2_all[px] / (double)(float)Math.Sqrt(p_m->sum_z2_all[px] * p_m->sum_z22_all[px]));
@@ -616,75 +616,75 @@ internal partial class Module1
 				p_m->count_all[px] >>= 1;
 			}
 			// Normalises the raw weights so the active ones sum to 1. Each weight goes into its
-			// own slot: predictor 1 to pm2, predictor 2 to pm1, predictor 3 to pm6 and predictor 4
-			// to pm8.
+			// own slot: predictor 1 to coeff_2a, predictor 2 to coeff_2b, predictor 3 to coeff_TM
+			// and predictor 4 to coeff_R.
 			switch (pred_mode)
 			{
 				case 3: // eq (42)
 					f = (float)(g + (double)e);
 					// The 1e-9 floor on the total avoids dividing by zero when every raw weight
 					// has underflowed to 0.
-					p_m->pm2[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
-					p_m->pm1[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2a[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2b[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
 					break;
 				case 5:
 					f = (float)(g + (double)c);
-					p_m->pm2[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
-					p_m->pm6[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2a[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
+					p_m->coeff_TM[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
 					break;
 				case 17:
 					f = (float)(g + (double)d);
-					p_m->pm2[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
-					p_m->pm8[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2a[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
+					p_m->coeff_R[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
 					break;
 				case 6:
 					f = (float)(e + (double)c);
-					p_m->pm1[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
-					p_m->pm6[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2b[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
+					p_m->coeff_TM[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
 					break;
 				case 18:
 					f = (float)(e + (double)d);
-					p_m->pm1[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
-					p_m->pm8[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2b[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
+					p_m->coeff_R[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
 					break;
 				case 20:
 					f = (float)(c + (double)d);
-					p_m->pm6[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
-					p_m->pm8[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
+					p_m->coeff_TM[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
+					p_m->coeff_R[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
 					break;
 				case 7:
 					f = (float)(g + (double)e + c * 1.0);
-					p_m->pm2[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
-					p_m->pm1[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
-					p_m->pm6[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2a[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2b[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
+					p_m->coeff_TM[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
 					break;
 				case 19:
 					f = (float)(g + (double)e + d * 1.0);
-					p_m->pm2[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
-					p_m->pm1[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
-					p_m->pm8[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2a[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2b[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
+					p_m->coeff_R[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
 					break;
 				case 21:
 					f = (float)(g + (double)c + d * 1.0);
-					p_m->pm2[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
-					p_m->pm6[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
-					p_m->pm8[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2a[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
+					p_m->coeff_TM[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
+					p_m->coeff_R[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
 					break;
 				case 22:
 					f = (float)(e + (double)c + d * 1.0);
-					p_m->pm1[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
-					p_m->pm6[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
-					p_m->pm8[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2b[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
+					p_m->coeff_TM[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
+					p_m->coeff_R[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
 					break;
 				case 23:
 					f = (float)(g + (double)e + c + d * 1.0);
-					p_m->pm2[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
-					p_m->pm1[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
-					p_m->pm6[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
-					p_m->pm8[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2a[px] = (float)((double)g / (double)Math.Max(1E-09f, f));
+					p_m->coeff_2b[px] = (float)((double)e / (double)Math.Max(1E-09f, f));
+					p_m->coeff_TM[px] = (float)((double)c / (double)Math.Max(1E-09f, f));
+					p_m->coeff_R[px] = (float)((double)d / (double)Math.Max(1E-09f, f));
 					break;
 				default:
-					// Modes without a blending rule leave every pm array as it was.
+					// Modes without a blending rule leave every coeff array as it was.
 					f = 0;
 					break;
 			}
@@ -694,37 +694,37 @@ internal partial class Module1
 			{
 				if (0 != (pred_mode & 1))
 				{
-					p_m->stat1[px] = (float)(p_m->stat1[px] + (double)p_m->temp0);
+					p_m->pred2a3[px] = (float)(p_m->pred2a3[px] + (double)p_m->err2a);
 				}
 				if (0 != (pred_mode & 2))
 				{
-					p_m->stat2[px] = (float)(p_m->stat2[px] + (double)p_m->temp1);
+					p_m->pred2b3[px] = (float)(p_m->pred2b3[px] + (double)p_m->err2b);
 				}
 				if (0 != (pred_mode & 4))
 				{
-					p_m->stat3[px] = (float)(p_m->stat3[px] + (double)p_m->temp11);
+					p_m->pred_TMx[px] = (float)(p_m->pred_TMx[px] + (double)p_m->err_TM);
 				}
 				if (0 != (pred_mode & 16))
 				{
-					p_m->stat4[px] = (float)(p_m->stat4[px] + (double)p_m->temp2);
+					p_m->pred_R3[px] = (float)(p_m->pred_R3[px] + (double)p_m->err_R);
 				}
 				if (0 != (pred_mode & 1))
 				{
-					p_m->sum_abs_x1x[px] = (float)(p_m->sum_abs_x1x[px] + (double)Math.Abs(p_m->temp0));
+					p_m->sum_abs_x1x[px] = (float)(p_m->sum_abs_x1x[px] + (double)Math.Abs(p_m->err2a));
 				}
 				if (0 != (pred_mode & 2))
 				{
-					p_m->sum_abs_x2x[px] = (float)(p_m->sum_abs_x2x[px] + (double)Math.Abs(p_m->temp1));
+					p_m->sum_abs_x2x[px] = (float)(p_m->sum_abs_x2x[px] + (double)Math.Abs(p_m->err2b));
 				}
 				if (0 != (pred_mode & 16))
 				{
-					p_m->sum_abs_x4x[px] = (float)(p_m->sum_abs_x4x[px] + (double)Math.Abs(p_m->temp2));
+					p_m->sum_abs_x4x[px] = (float)(p_m->sum_abs_x4x[px] + (double)Math.Abs(p_m->err_R));
 				}
-				p_m->sum_abs_e[px] += Math.Abs(p_m->e);
+				p_m->sum_abs_e[px] += Math.Abs(p_m->err);
 			}
 			// Running sum of the current error over all contexts. It is not indexed by px and is
 			// not limited to the warm-up-complete contexts.
-			p_m->predictor += (float)p_m->e;
+			p_m->predictor += (float)p_m->err;
 		}
 	}
 
@@ -740,35 +740,26 @@ internal partial class Module1
 	{
 		[FieldOffset(0)] public int pred; // final prediction, rounded and clamped
 		[FieldOffset(4)] public int serr; // err wrapped into the alphabet
-		[FieldOffset(8)] public int err; // = e
+		[FieldOffset(8)] public int err; // prediction error of the current optimal predictor
 		[FieldOffset(12)] public float pred2a;
 		[FieldOffset(16)] public float pred2b;
 		[FieldOffset(20)] public float pred_R;
 		[FieldOffset(24)] public float pred_TM;
 		[FieldOffset(28)] public float fpred; // blended prediction
-		[FieldOffset(32)] public float err2a; // = temp0
-		[FieldOffset(36)] public float err2b; // = temp1
-		[FieldOffset(40)] public float err_R; // = temp2
-		[FieldOffset(44)] public float err_TM; // = temp11
-		[FieldOffset(48)] public fixed float pred2a3[300]; // = stat1, bias sums
-		[FieldOffset(1248)] public fixed float pred2b3[300]; // = stat2
-		[FieldOffset(2448)] public fixed float pred_R3[300]; // = stat4
-		[FieldOffset(3648)] public fixed float pred_TMx[300]; // = stat3
-		[FieldOffset(30052)] public fixed float exp_coeff[1200]; // = pm2, pm1, pm8, pm6: blocks 2a, 2b, R, TM
-		[FieldOffset(34852)] public int use_meta_pred_TM;
-		[FieldOffset(8)] public int e; // predcition error of the current optimal predictor
-		[FieldOffset(32)] public float temp0; // 1st predictor error
-		[FieldOffset(36)] public float temp1; // 2nd predictor error
 		/// <summary>
-		/// The field order differs from the numbering: temp2 belongs to the 4th predictor and
-		/// temp11 to the 3rd.
+		/// The field order differs from the numbering: err_R belongs to the 4th predictor and
+		/// err_TM to the 3rd.
 		/// </summary>
-		[FieldOffset(40)] public float temp2; // 4th predictor error
-		[FieldOffset(44)] public float temp11; // 3rd predictor error
-		[FieldOffset(48)] public fixed float stat1[300];
-		[FieldOffset(1248)] public fixed float stat2[300];
-		[FieldOffset(2448)] public fixed float stat4[300];
-		[FieldOffset(3648)] public fixed float stat3[300];
+		[FieldOffset(32)] public float err2a; // 1st predictor error
+		[FieldOffset(36)] public float err2b; // 2nd predictor error
+		[FieldOffset(40)] public float err_R; // 4th predictor error
+		[FieldOffset(44)] public float err_TM; // 3rd predictor error
+		[FieldOffset(48)] public fixed float pred2a3[300]; // bias sums
+		[FieldOffset(1248)] public fixed float pred2b3[300];
+		[FieldOffset(2448)] public fixed float pred_R3[300];
+		[FieldOffset(3648)] public fixed float pred_TMx[300];
+		[FieldOffset(30052)] public fixed float exp_coeff[1200]; // coeff_2a, coeff_2b, coeff_R, coeff_TM as one array
+		[FieldOffset(34852)] public int use_meta_pred_TM;
 		[FieldOffset(4848)] public fixed int count_all[300];
 		[FieldOffset(6048)] public fixed float sum_z2_all[300]; // sums of squared prediction errors, used for weights calculation
 		[FieldOffset(7248)] public fixed float sum_z22_all[300];
@@ -794,10 +785,10 @@ internal partial class Module1
 		/// </summary>
 		[FieldOffset(28848)] public fixed int sum_abs_e[300]; // accumulated absolute prediction error of the current optimal prediction
 		[FieldOffset(30048)] public float predictor; // meta predictor
-		[FieldOffset(30052)] public fixed float pm2[300]; //    optimal combination weight
-		[FieldOffset(31252)] public fixed float pm1[300]; //    optimal combination weight
-		[FieldOffset(32452)] public fixed float pm8[300]; //    optimal combination weight
-		[FieldOffset(33652)] public fixed float pm6[300]; //    optimal combination weight
+		[FieldOffset(30052)] public fixed float coeff_2a[300]; //    optimal combination weight
+		[FieldOffset(31252)] public fixed float coeff_2b[300]; //    optimal combination weight
+		[FieldOffset(32452)] public fixed float coeff_R[300]; //    optimal combination weight
+		[FieldOffset(33652)] public fixed float coeff_TM[300]; //    optimal combination weight
 		/// <summary>
 		/// The double arrays start at 34856 rather than 34852, which keeps them on an 8-byte
 		/// boundary.

@@ -8,7 +8,7 @@ internal partial class Module1
     internal static double information_content;
     internal static double penalty;
     /// <summary>GetMEDVal's neighbours: left, above, upper left, and its prediction.</summary>
-    internal static int aie, aib, aic, aid;
+    internal static int med_left, med_above, med_upper_left, med_prediction;
 
     internal static unsafe HIST_LIST_ELEM* create_histogram_list_element(int X, uint count)
     {

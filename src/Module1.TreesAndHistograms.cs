@@ -537,27 +537,27 @@ internal partial class Module1
 		// Neighbours outside the image count as 0, so the first row and column predict from zeros.
 		if (x == 0u)
 		{
-			aie = 0;
+			med_left = 0;
 		}
 		else
 		{
-			aie = *(int*)GetXYValue(pd, chan, x - 1u, y);
+			med_left = *(int*)GetXYValue(pd, chan, x - 1u, y);
 		}
 		if (y == 0u)
 		{
-			aib = 0;
+			med_above = 0;
 		}
 		else
 		{
-			aib = *(int*)GetXYValue(pd, chan, x, y - 1u);
+			med_above = *(int*)GetXYValue(pd, chan, x, y - 1u);
 		}
 		if (x == 0u || y == 0u)
 		{
-			aic = 0;
+			med_upper_left = 0;
 		}
 		else
 		{
-			aic = *(int*)GetXYValue(pd, chan, x - 1u, y - 1u);
+			med_upper_left = *(int*)GetXYValue(pd, chan, x - 1u, y - 1u);
 		}
 		// The upper-right neighbour is 0 on the last column or first row; it is returned only
 		// through D and takes no part in the median.
@@ -572,44 +572,44 @@ internal partial class Module1
 		// Median edge detector: if the upper-left neighbour is not above both others it takes the
 		// larger, if not below both it takes the smaller, else the planar value left + above -
 		// upper-left. Example: left 10, above 20, upper-left 5 gives 20.
-		if (aic <= aie)
+		if (med_upper_left <= med_left)
 		{
-			if (aic <= aib)
+			if (med_upper_left <= med_above)
 			{
-				if (aie > aib)
+				if (med_left > med_above)
 				{
-					aid = aie;
+					med_prediction = med_left;
 				}
 				else
 				{
-					aid = aib;
+					med_prediction = med_above;
 				}
 			}
 			else
 			{
-				aid = aie + aib - aic;
+				med_prediction = med_left + med_above - med_upper_left;
 			}
 		}
-		else if (aic >= aib)
+		else if (med_upper_left >= med_above)
 		{
-			if (aie < aib)
+			if (med_left < med_above)
 			{
-				aid = aie;
+				med_prediction = med_left;
 			}
 			else
 			{
-				aid = aib;
+				med_prediction = med_above;
 			}
 		}
 		else
 		{
-			aid = aie + aib - aic;
+			med_prediction = med_left + med_above - med_upper_left;
 		}
-		*A = aie;
-		*B = aib;
-		*C = aic;
-		*P = aie + aib - aic;
-		return aid;
+		*A = med_left;
+		*B = med_above;
+		*C = med_upper_left;
+		*P = med_left + med_above - med_upper_left;
+		return med_prediction;
 	}
 
 	internal static unsafe void update_pattern_list(PATTERN_LIST_ELEM** similar_elements, int X)

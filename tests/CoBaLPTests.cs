@@ -105,7 +105,7 @@ public unsafe class CoBaLPTests
             m.pred = cases[i, 0];
             Module1.meta_error(&m, cases[i, 1], 128, 127, 256);
             Assert.Equal(cases[i, 2], m.serr);
-            Assert.Equal(cases[i, 1] - cases[i, 0], m.e);
+            Assert.Equal(cases[i, 1] - cases[i, 0], m.err);
         }
     }
 

@@ -67,10 +67,10 @@ public unsafe class WaveletH26xTests
         }
         finally { File.Delete(path); }
 
-        Assert.True(Module1.ayy(written, read));
-        Assert.False(Module1.ayz(written, read));
+        Assert.True(Module1.configurationsMatch(written, read));
+        Assert.False(Module1.configurationsDiffer(written, read));
         read.availableIntraModes[20] = 0;
-        Assert.True(Module1.ayz(written, read));
+        Assert.True(Module1.configurationsDiffer(written, read));
     }
 
     [Fact]
