@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct AutoConfig
 {
-    public int NrTablesSet;            // 0: coding method: 0 LOCO, 1 TSIP, 3 HXC, 4 HXC2, 5 bit plane, 6 CoBaLP2
+    public int compressionMode;        // 0: coding method: 0 LOCO, 1 TSIP, 3 HXC, 4 HXC2, 5 bit plane, 6 CoBaLP2
     public int HXCtolAuto;             // 4
     public uint maxTileWidth;          // 8
     public int histogramType;          // 12

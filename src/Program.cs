@@ -108,7 +108,7 @@ namespace galrevo
 
       if (log)
       {
-        File.AppendAllText(logFile, path + "\t" + output + "\tmode " + aC.NrTablesSet + "\tRCT " + (int)aC.rct_auto_pred_table
+        File.AppendAllText(logFile, path + "\t" + output + "\tmode " + aC.compressionMode + "\tRCT " + (int)aC.rct_auto_pred_table
           + "\tprediction " + aC.rct_auto_pred_mode + Environment.NewLine);
       }
       return output;

@@ -19,7 +19,7 @@ public unsafe class ConfigFormTests : IDisposable
         pd->numChannels = 3; pd->width = pd->height = 16; iF->nrPixels = 256; iF->colNoCt = 100;
         // A TSIP proposal whose settings the handlers leave as they are.
         AutoConfig a = default(AutoConfig);
-        a.NrTablesSet = 1; a.rct_auto_pred_mode = ContextMixing.LOCO_MED;
+        a.compressionMode = 1; a.rct_auto_pred_mode = ContextMixing.LOCO_MED;
         a.maxTileWidth = 256; a.histogramType = 1; a.tableCoder = 1; a.cpalInterleaving = Tile2.cpalYYuvuv;
         a.rct_auto_pred_table = a.last_rct_auto_pred_table = RCT_AutoTable.rct_3_6_auto_pred_table;
         a.nopred_rct_auto_pred_table = RCT_AutoTable.rgb_auto_pred_table;
@@ -71,7 +71,7 @@ public unsafe class ConfigFormTests : IDisposable
     public void ColourMappedPictureWithManyColoursInATile()
     {
         pd->cpal = PicData.cpalColorMap; pd->numChannels = 1; pd->zdimStart = 2;
-        iF->colNoCt = 5000; ac->histogramType = 3; ac->NrTablesSet = 0;
+        iF->colNoCt = 5000; ac->histogramType = 3; ac->compressionMode = 0;
         Open(4);
         foreach (string g in new[] { "groupBoxColourSpace", "groupBoxInterleavingMode", "groupBoxIndexing", "groupBoxSegmentation" })
             Assert.False(C<GroupBox>(g).Enabled, g);

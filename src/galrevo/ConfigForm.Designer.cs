@@ -158,7 +158,7 @@ namespace galrevo
       this.radioButtonA9_10 = new RadioButton();
       this.radioButtonA9_11 = new RadioButton();
       this.radioButtonA9_12 = new RadioButton();
-      this.labelUV13 = new Label();
+      this.labelRCT_B = new Label();
       this.radioButtonB1_1 = new RadioButton();
       this.radioButtonB1_2 = new RadioButton();
       this.radioButtonB2_1 = new RadioButton();
@@ -227,9 +227,9 @@ namespace galrevo
       this.labelToleranceOffset2 = new Label();
       this.textBoxToleranceOffset2 = new TextBox();
       this.checkBoxHXCauto = new CheckBox();
-      this.checkBoxSkipPredA = new CheckBox();
-      this.checkBoxSkipPredB = new CheckBox();
-      this.checkBoxSkipTM = new CheckBox();
+      this.checkBoxEnablePredA = new CheckBox();
+      this.checkBoxEnablePredB = new CheckBox();
+      this.checkBoxEnableTM = new CheckBox();
       this.checkBoxEnablePredR = new CheckBox();
       this.checkBoxConstLines = new CheckBox();
       this.checkBoxSignificance = new CheckBox();
@@ -474,7 +474,7 @@ namespace galrevo
       this.groupBoxColourSpace.Controls.Add(this.radioButtonA9_10);
       this.groupBoxColourSpace.Controls.Add(this.radioButtonA9_11);
       this.groupBoxColourSpace.Controls.Add(this.radioButtonA9_12);
-      this.groupBoxColourSpace.Controls.Add(this.labelUV13);
+      this.groupBoxColourSpace.Controls.Add(this.labelRCT_B);
       this.groupBoxColourSpace.Controls.Add(this.radioButtonB1_1);
       this.groupBoxColourSpace.Controls.Add(this.radioButtonB1_2);
       this.groupBoxColourSpace.Controls.Add(this.radioButtonB2_1);
@@ -1094,10 +1094,10 @@ namespace galrevo
       this.radioButtonA9_12.Name = "radioButtonA9_12";
       this.radioButtonA9_12.Size = new Size(58, 18);
       this.radioButtonA9_12.Text = "A9_12";
-      this.labelUV13.AutoSize = true;
-      this.labelUV13.Location = new Point(10, 243);
-      this.labelUV13.Name = "labelUV13";
-      this.labelUV13.Text = "B";
+      this.labelRCT_B.AutoSize = true;
+      this.labelRCT_B.Location = new Point(10, 243);
+      this.labelRCT_B.Name = "labelRCT_B";
+      this.labelRCT_B.Text = "B";
       this.radioButtonB1_1.FlatStyle = FlatStyle.System;
       this.radioButtonB1_1.Location = new Point(38, 240);
       this.radioButtonB1_1.Name = "radioButtonB1_1";
@@ -1544,9 +1544,9 @@ namespace galrevo
       // 
       // groupBoxCoBaLP2
       // 
-      this.groupBoxCoBaLP2.Controls.Add(this.checkBoxSkipPredA);
-      this.groupBoxCoBaLP2.Controls.Add(this.checkBoxSkipPredB);
-      this.groupBoxCoBaLP2.Controls.Add(this.checkBoxSkipTM);
+      this.groupBoxCoBaLP2.Controls.Add(this.checkBoxEnablePredA);
+      this.groupBoxCoBaLP2.Controls.Add(this.checkBoxEnablePredB);
+      this.groupBoxCoBaLP2.Controls.Add(this.checkBoxEnableTM);
       this.groupBoxCoBaLP2.Controls.Add(this.checkBoxEnablePredR);
       this.groupBoxCoBaLP2.Controls.Add(this.checkBoxConstLines);
       this.groupBoxCoBaLP2.Enabled = false;
@@ -1555,20 +1555,20 @@ namespace galrevo
       this.groupBoxCoBaLP2.Size = new Size(472, 70);
       this.groupBoxCoBaLP2.TabStop = false;
       this.groupBoxCoBaLP2.Text = "CoBaLP2";
-      this.checkBoxSkipPredA.Location = new Point(10, 18);
-      this.checkBoxSkipPredA.Name = "checkBoxSkipPredA";
-      this.checkBoxSkipPredA.Size = new Size(77, 18);
-      this.checkBoxSkipPredA.Text = "Pred. A";
-      this.checkBoxSkipPredA.CheckedChanged += new System.EventHandler(this.checkBoxSkipPredA_CheckedChanged);
-      this.checkBoxSkipPredB.Location = new Point(110, 18);
-      this.checkBoxSkipPredB.Name = "checkBoxSkipPredB";
-      this.checkBoxSkipPredB.Size = new Size(77, 18);
-      this.checkBoxSkipPredB.Text = "Pred. B";
-      this.checkBoxSkipTM.Location = new Point(210, 18);
-      this.checkBoxSkipTM.Name = "checkBoxSkipTM";
-      this.checkBoxSkipTM.Size = new Size(42, 18);
-      this.checkBoxSkipTM.Text = "TM";
-      this.checkBoxSkipTM.CheckedChanged += new System.EventHandler(this.checkBoxSkipTM_CheckedChanged);
+      this.checkBoxEnablePredA.Location = new Point(10, 18);
+      this.checkBoxEnablePredA.Name = "checkBoxEnablePredA";
+      this.checkBoxEnablePredA.Size = new Size(77, 18);
+      this.checkBoxEnablePredA.Text = "Pred. A";
+      this.checkBoxEnablePredA.CheckedChanged += new System.EventHandler(this.checkBoxEnablePredA_CheckedChanged);
+      this.checkBoxEnablePredB.Location = new Point(110, 18);
+      this.checkBoxEnablePredB.Name = "checkBoxEnablePredB";
+      this.checkBoxEnablePredB.Size = new Size(77, 18);
+      this.checkBoxEnablePredB.Text = "Pred. B";
+      this.checkBoxEnableTM.Location = new Point(210, 18);
+      this.checkBoxEnableTM.Name = "checkBoxEnableTM";
+      this.checkBoxEnableTM.Size = new Size(42, 18);
+      this.checkBoxEnableTM.Text = "TM";
+      this.checkBoxEnableTM.CheckedChanged += new System.EventHandler(this.checkBoxEnableTM_CheckedChanged);
       this.checkBoxEnablePredR.Location = new Point(290, 18);
       this.checkBoxEnablePredR.Name = "checkBoxEnablePredR";
       this.checkBoxEnablePredR.Size = new Size(77, 18);

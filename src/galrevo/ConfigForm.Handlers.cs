@@ -13,8 +13,7 @@ namespace galrevo {
 			// The mode is written and the RCT list refreshed only when this button becomes
 			// checked. This avoids a second update when the previous choice is cleared.
 			if (radioButtonExtern.Checked) {
-				// Prediction mode 5 selects the external predictor.
-				autoC->rct_auto_pred_mode = 5;
+				autoC->rct_auto_pred_mode = ContextMixing.LOCO_EXTERN;
 				InsertRCT(autoC);
 			}
 		}
@@ -22,8 +21,7 @@ namespace galrevo {
 		private unsafe void  radioButtonH26x_CheckedChanged(System.Object sender, System.EventArgs e) {
 			buttonOK.Text = "Next";
 			if (radioButtonH26x.Checked) {
-				// Prediction mode 6 selects the H.26x predictor.
-				autoC->rct_auto_pred_mode = 6;
+				autoC->rct_auto_pred_mode = ContextMixing.LOCO_26x;
 				InsertRCT(autoC);
 			}
 		}
@@ -31,9 +29,8 @@ namespace galrevo {
 		private unsafe void  radioButtonLeftNeighbour_CheckedChanged(System.Object sender, System.EventArgs e) {
 			buttonOK.Text = "Compress";
 			if (radioButtonLeftNeighbour.Checked) {
-				// Prediction mode 1 is left-neighbour prediction. Modes 0 to 4 lead straight to
-				// "Compress".
-				autoC->rct_auto_pred_mode = 1;
+				// Modes LOCO_NO_PRED to LOCO_MEDPAETH lead straight to "Compress".
+				autoC->rct_auto_pred_mode = ContextMixing.LOCO_LEFT_NEIGH;
 				InsertRCT(autoC);
 			}
 		}
@@ -45,7 +42,7 @@ namespace galrevo {
 			// branches below may then replace it.
 			getSelectedRCT();
 			if (radioButtonNoPred.Checked) {
-				autoC->rct_auto_pred_mode = 0;
+				autoC->rct_auto_pred_mode = ContextMixing.LOCO_NO_PRED;
 				// NoPred was just selected. Switch to the no-prediction table, and refresh the RCT
 				// list only if the table actually changed. This avoids a redundant InsertRCT call.
 				if (autoC->rct_auto_pred_table != autoC->nopred_rct_auto_pred_table) {
@@ -61,8 +58,7 @@ namespace galrevo {
 		private unsafe void  radioButtonMED_CheckedChanged(System.Object sender, System.EventArgs e) {
 			buttonOK.Text = "Compress";
 			if (radioButtonMED.Checked) {
-				// Mode 3 is MED.
-				autoC->rct_auto_pred_mode = 3;
+				autoC->rct_auto_pred_mode = ContextMixing.LOCO_MED;
 				InsertRCT(autoC);
 			}
 		}
@@ -70,8 +66,7 @@ namespace galrevo {
 		private unsafe void  radioButtonMEDPAETH_CheckedChanged(System.Object sender, System.EventArgs e) {
 			buttonOK.Text = "Compress";
 			if (radioButtonMEDPAETH.Checked) {
-				// Mode 4 is MED combined with Paeth.
-				autoC->rct_auto_pred_mode = 4;
+				autoC->rct_auto_pred_mode = ContextMixing.LOCO_MEDPAETH;
 				InsertRCT(autoC);
 			}
 		}
@@ -79,8 +74,7 @@ namespace galrevo {
 		private unsafe void  radioButtonPaeth_CheckedChanged(System.Object sender, System.EventArgs e) {
 			buttonOK.Text = "Compress";
 			if (radioButtonPaeth.Checked) {
-				// Mode 2 is Paeth.
-				autoC->rct_auto_pred_mode = 2;
+				autoC->rct_auto_pred_mode = ContextMixing.LOCO_PRED_PAETH;
 				InsertRCT(autoC);
 			}
 		}
@@ -146,10 +140,10 @@ namespace galrevo {
 			autoC->skipPostBWT = checkBoxSkipPostBWT.Checked;
 			autoC->skipPrecode = checkBoxSkipPrecoding.Checked;
 			autoC->useZeroRLC = checkBoxUseZeroRLC2.Checked;
-			autoC->dirPredActive = checkBoxSkipPredA.Checked;
-			autoC->dirPredBActive = checkBoxSkipPredB.Checked;
+			autoC->dirPredActive = checkBoxEnablePredA.Checked;
+			autoC->dirPredBActive = checkBoxEnablePredB.Checked;
 			autoC->PredRActive = checkBoxEnablePredR.Checked;
-			autoC->tmActive = checkBoxSkipTM.Checked;
+			autoC->tmActive = checkBoxEnableTM.Checked;
 			autoC->constLines = checkBoxConstLines.Checked;
 			autoC->useT4 = checkBoxT4.Checked;
 			autoC->significanceFlagOn = checkBoxSignificance.Checked;
@@ -219,12 +213,12 @@ namespace galrevo {
 			if (radioButtonArithmeticCoding.Checked && autoC->EOB_CODE == 0) autoC->EOB_CODE = 1;
 			else if (radioButtonHuffmanCoding.Checked) autoC->EOB_CODE = 0;
 
-			if (radioButtonLOCOmode.Checked) autoC->NrTablesSet = 0;
-			else if (radioButtonTSIPmode.Checked) autoC->NrTablesSet = 1;
-			else if (radioButtonHXCmode.Checked) autoC->NrTablesSet = 3;
-			else if (radioButtonHXC2mode.Checked) autoC->NrTablesSet = 4;
-			else if (radioButtonBitPlaneMode.Checked) autoC->NrTablesSet = 5;
-			else if (radioButtonCoBaLP2mode.Checked) autoC->NrTablesSet = 6;
+			if (radioButtonLOCOmode.Checked) autoC->compressionMode = 0;
+			else if (radioButtonTSIPmode.Checked) autoC->compressionMode = 1;
+			else if (radioButtonHXCmode.Checked) autoC->compressionMode = 3;
+			else if (radioButtonHXC2mode.Checked) autoC->compressionMode = 4;
+			else if (radioButtonBitPlaneMode.Checked) autoC->compressionMode = 5;
+			else if (radioButtonCoBaLP2mode.Checked) autoC->compressionMode = 6;
 
 			changedfile = textBoxFilename.Text;
 			result = 1;
@@ -257,361 +251,361 @@ namespace galrevo {
 				// Every RCT choice pairs its table with the same rct_inv_mode. Keep this pairing
 				// if a new button is added to the chain.
 				if (radioButtonRGB.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rgb_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rgb_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA1_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_1_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_1_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA2_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_2_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_2_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA3_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_3_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_3_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA4_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_4_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_4_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA5_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_5_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_5_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA6_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_6_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_6_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA7_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_7_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_7_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA8_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_8_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_8_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_4.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_4_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_4_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_5.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_5_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_5_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_6.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_6_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_6_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_7.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_7_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_7_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_8.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_8_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_8_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_9.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_9_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_9_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_10.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_10_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_10_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_11.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_11_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_11_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonA9_12.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_9_12_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_9_12_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB1_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_1_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_1_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB1_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_1_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_1_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB2_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_2_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_2_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB2_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_2_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_2_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB3_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_3_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_3_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB3_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_3_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_3_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB4_1.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_4_1_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_4_1_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB5_2.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_5_2_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_5_2_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonB6_3.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_b_6_3_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_b_6_3_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				} else if (radioButtonPEI09.Checked == checked_) {
-					autoC->rct_auto_pred_table = (RCT_AutoTable) RCT_AutoTable.rct_pei09_auto_pred_table;
+					autoC->rct_auto_pred_table = RCT_AutoTable.rct_pei09_auto_pred_table;
 					autoC->rct_inv_mode = (sbyte) (RCT_TransformMode.rct_forward_adjust);
 				}
 			} else {

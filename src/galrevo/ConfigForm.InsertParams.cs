@@ -15,12 +15,12 @@ namespace galrevo
 			this.imageF = iF;
 			this.curpic = pd;
 
-			this.maxblockWidth = (uint)autoC->maxTileWidth;
+			this.maxblockWidth = autoC->maxTileWidth;
 
 			// With more than 2048 colours the two permutation histogram modes are switched off,
 			// and a stored choice of 2 or 3 is rewritten in aC to compaction (1). This must happen
 			// before the switch below so a disabled radio button is never the checked one.
-			if(((uint)iF->colNoCt > 2048)){
+			if(iF->colNoCt > 2048){
 				this.radioButtonHistogramPermutation.Enabled = false;
 				this.radioButtonHistogramPermuteTSP.Enabled = false;
 				if(autoC->histogramType == 2 || autoC->histogramType == 3){ autoC->histogramType = 1; }
@@ -46,17 +46,17 @@ namespace galrevo
 			if(aC->useZeroRLC == true){ this.checkBoxUseZeroRLC2.Checked = true; }
 			else{ this.checkBoxUseZeroRLC2.Checked = false; }
 
-			if(aC->dirPredActive == true){ this.checkBoxSkipPredA.Checked = true; }
-			else{ this.checkBoxSkipPredA.Checked = false; }
+			if(aC->dirPredActive == true){ this.checkBoxEnablePredA.Checked = true; }
+			else{ this.checkBoxEnablePredA.Checked = false; }
 
-			if(aC->dirPredBActive == true){ this.checkBoxSkipPredB.Checked = true; }
-			else{ this.checkBoxSkipPredB.Checked = false; }
+			if(aC->dirPredBActive == true){ this.checkBoxEnablePredB.Checked = true; }
+			else{ this.checkBoxEnablePredB.Checked = false; }
 
 			if(aC->PredRActive == true){ this.checkBoxEnablePredR.Checked = true; }
 			else{ this.checkBoxEnablePredR.Checked = false; }
 
-			if(aC->tmActive == true){ this.checkBoxSkipTM.Checked = true; }
-			else{ this.checkBoxSkipTM.Checked = false; }
+			if(aC->tmActive == true){ this.checkBoxEnableTM.Checked = true; }
+			else{ this.checkBoxEnableTM.Checked = false; }
 
 			if(aC->constLines == true){ this.checkBoxConstLines.Checked = true; }
 			else{ this.checkBoxConstLines.Checked = false; }
@@ -171,8 +171,7 @@ namespace galrevo
 			case ContextMixing.LOCO_26x : this.radioButtonH26x.Checked = true; break;
 			}
 			// Any tableCoder outside 0..2 is shown as IFC.
-			int tableCoder = (int)autoC->tableCoder;
-			switch(tableCoder)
+			switch(autoC->tableCoder)
 			{
 				case 0 : this.radioButtonMTF.Checked = true; break;
 				case 1 : this.radioButtonIFC.Checked = true; break;
@@ -202,7 +201,7 @@ namespace galrevo
 
 			// Value 2 selects no mode button. Only LOCO mode (0) enables the T4 box here; other
 			// modes keep its current enabled state.
-			switch(autoC->NrTablesSet)
+			switch(autoC->compressionMode)
 			{
 			case 0 : {this.radioButtonLOCOmode.Checked = true; this.checkBoxT4.Enabled = true;} break;
 			case 1 : this.radioButtonTSIPmode.Checked = true; break;

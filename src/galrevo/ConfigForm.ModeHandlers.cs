@@ -13,7 +13,6 @@ namespace galrevo
 			bool flag = true;
 			global::System.Windows.Forms.CheckBox checkBox = default(global::System.Windows.Forms.CheckBox);
 			checkBox = (global::System.Windows.Forms.CheckBox)sender;
-			e = e;
 			if (checkBox.Checked)
 			{
 				if (this.radioButtonTSIPmode.Checked == flag)
@@ -59,7 +58,6 @@ namespace galrevo
 		{
 			global::System.Windows.Forms.CheckBox checkBox = default(global::System.Windows.Forms.CheckBox);
 			checkBox = (global::System.Windows.Forms.CheckBox)sender;
-			e = e;
 			byte b2;
 			byte b;
 			byte b3;
@@ -121,7 +119,6 @@ namespace galrevo
 		{
 			global::System.Windows.Forms.CheckBox checkBox = default(global::System.Windows.Forms.CheckBox);
 			checkBox = (global::System.Windows.Forms.CheckBox)sender;
-			e = e;
 			if (checkBox.Enabled && checkBox.Checked)
 			{
 				this.groupBoxEntropyCoding.Enabled = false;
@@ -134,34 +131,24 @@ namespace galrevo
 			}
 		}
 
-		private void checkBoxSkipTM_CheckedChanged(object sender, global::System.EventArgs e)
+		private void checkBoxEnableTM_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 		}
 
-		private void checkBoxSkipPredA_CheckedChanged(object sender, global::System.EventArgs e)
+		private void checkBoxEnablePredA_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 		}
 
 		private void checkBoxUseZeroRLC2_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 		}
 
 		private void radioButtonYY_uuvv_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 		}
 
 		private void labelRCT_UV_Click(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 		}
 
 		/// <summary>
@@ -170,8 +157,6 @@ namespace galrevo
 		/// </summary>
 		private void radioButtonHXC3_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 			if (this.radioButtonTSIPmode.Checked)
 			{
 				byte b;
@@ -257,7 +242,7 @@ namespace galrevo
 			this.checkBoxUseZeroRLC2.Enabled = b4 != 0;
 			if (this.radioButtonTSIPmode.Checked)
 			{
-				this.autoC->NrTablesSet = 1;
+				this.autoC->compressionMode = 1;
 				this.groupBoxPrediction.Enabled = true;
 				if (this.radioButtonNoPred.Checked)
 				{
@@ -277,7 +262,7 @@ namespace galrevo
 				}
 				// Indexing needs at least three channels. Images with fewer channels keep the
 				// group disabled.
-				if ((uint)(*this.curpic).numChannels >= 3U)
+				if ((*this.curpic).numChannels >= 3U)
 				{
 					this.groupBoxIndexing.Enabled = true;
 				}
@@ -337,7 +322,7 @@ namespace galrevo
 				{
 					// With fewer than three channels, the colour-space group is left as it was
 					// rather than enabled.
-					if ((uint)(*this.curpic).numChannels >= 3U)
+					if ((*this.curpic).numChannels >= 3U)
 					{
 						this.groupBoxColourSpace.Enabled = true;
 					}
@@ -388,8 +373,6 @@ namespace galrevo
 					this.groupBoxSeries.Enabled = b != 0;
 				}
 			}
-			e = e;
-			sender = sender;
 		}
 
 		/// <summary>
@@ -402,8 +385,8 @@ namespace galrevo
 			this.checkBoxT4.Enabled = this.radioButtonLOCOmode.Checked;
 			if (this.radioButtonLOCOmode.Checked)
 			{
-				this.autoC->NrTablesSet = 0;
-				if ((uint)(*this.curpic).numChannels >= 3U)
+				this.autoC->compressionMode = 0;
+				if ((*this.curpic).numChannels >= 3U)
 				{
 					this.groupBoxIndexing.Enabled = true;
 				}
@@ -427,13 +410,12 @@ namespace galrevo
 			}
 			else
 			{
-				if ((uint)(*this.curpic).numChannels >= 3U)
+				if ((*this.curpic).numChannels >= 3U)
 				{
 					this.groupBoxColourSpace.Enabled = true;
 				}
 				this.groupBoxPaletteSorting.Enabled = false;
 			}
-			e = e;
 		}
 
 		private unsafe void radioButtonHXCmode_CheckedChanged(object sender, global::System.EventArgs e)
@@ -441,7 +423,7 @@ namespace galrevo
 			this.groupBoxHXCparams.Enabled = this.radioButtonHXCmode.Checked;
 			if (this.radioButtonHXCmode.Checked)
 			{
-				this.autoC->NrTablesSet = 3;
+				this.autoC->compressionMode = 3;
 				this.groupBoxPrediction.Enabled = true;
 				this.checkBoxHXC2auto.Checked = false;
 				this.getSelectedRCT();
@@ -458,7 +440,7 @@ namespace galrevo
 					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
-				if ((uint)(*this.curpic).numChannels >= 3U)
+				if ((*this.curpic).numChannels >= 3U)
 				{
 					this.groupBoxIndexing.Enabled = true;
 				}
@@ -469,7 +451,7 @@ namespace galrevo
 				}
 				else
 				{
-					if ((uint)(*this.curpic).numChannels >= 3U)
+					if ((*this.curpic).numChannels >= 3U)
 					{
 						this.groupBoxColourSpace.Enabled = true;
 					}
@@ -477,7 +459,6 @@ namespace galrevo
 				}
 				this.buttonOK.Text = "Compress";
 			}
-			e = e;
 		}
 
 		/// <summary>
@@ -498,7 +479,7 @@ namespace galrevo
 			this.groupBoxHXC2params.Enabled = b != 0;
 			if (this.radioButtonHXC2mode.Checked)
 			{
-				this.autoC->NrTablesSet = 4;
+				this.autoC->compressionMode = 4;
 				this.groupBoxPrediction.Enabled = true;
 				// HXC2 has no indexed mode. The indexed-colours box is unchecked as well, so no
 				// other mode inherits a choice it could not show.
@@ -521,7 +502,6 @@ namespace galrevo
 				this.checkBoxIndexedColours.Checked = false;
 				this.buttonOK.Text = "Compress";
 			}
-			e = e;
 		}
 
 		/// <summary>
@@ -533,8 +513,8 @@ namespace galrevo
 			this.groupBoxCoBaLP2.Enabled = this.radioButtonCoBaLP2mode.Checked;
 			if (this.radioButtonCoBaLP2mode.Checked)
 			{
-				this.autoC->NrTablesSet = 6;
-				if ((uint)(*this.curpic).numChannels >= 3U && (uint)(*this.imageF).maxchannelvals <= 1024U)
+				this.autoC->compressionMode = 6;
+				if ((*this.curpic).numChannels >= 3U && (*this.imageF).maxchannelvals <= 1024U)
 				{
 					this.groupBoxIndexing.Enabled = true;
 				}
@@ -563,7 +543,7 @@ namespace galrevo
 				}
 				else
 				{
-					if ((uint)(*this.curpic).numChannels >= 3U)
+					if ((*this.curpic).numChannels >= 3U)
 					{
 						this.groupBoxColourSpace.Enabled = true;
 					}
@@ -572,7 +552,6 @@ namespace galrevo
 				}
 				this.buttonOK.Text = "Compress";
 			}
-			e = e;
 		}
 
 		/// <summary>
@@ -584,7 +563,7 @@ namespace galrevo
 			bool flag = true;
 			if (this.radioButtonBitPlaneMode.Checked)
 			{
-				this.autoC->NrTablesSet = 5;
+				this.autoC->compressionMode = 5;
 				this.groupBoxBPC.Enabled = true;
 				if (this.radioButtonNoPred.Checked)
 				{
@@ -599,7 +578,7 @@ namespace galrevo
 					(*this.autoC).rct_auto_pred_table = (*this.autoC).last_rct_auto_pred_table;
 					this.InsertRCT(this.autoC);
 				}
-				if ((uint)(*this.curpic).numChannels >= 3U)
+				if ((*this.curpic).numChannels >= 3U)
 				{
 					this.groupBoxIndexing.Enabled = true;
 					// Palette sorting opens only when indexing is both possible and checked.
@@ -619,7 +598,7 @@ namespace galrevo
 				}
 				else
 				{
-					if ((uint)(*this.curpic).numChannels >= 3U)
+					if ((*this.curpic).numChannels >= 3U)
 					{
 						this.groupBoxColourSpace.Enabled = true;
 					}
@@ -639,8 +618,6 @@ namespace galrevo
 			{
 				this.buttonOK.Text = "Compress";
 			}
-			e = e;
-			sender = sender;
 		}
 
 		/// <summary>
@@ -649,8 +626,6 @@ namespace galrevo
 		/// </summary>
 		private void checkBoxHXCauto_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 			byte b;
 			byte b2;
 			byte b3;
@@ -699,8 +674,6 @@ namespace galrevo
 		/// </summary>
 		private void checkBoxHXC2auto_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 			byte b15;
 			byte b16;
 			byte b17;
@@ -955,8 +928,6 @@ namespace galrevo
 
 		private void textBoxTileWidth_TextChanged(object sender, global::System.EventArgs e)
 		{
-			e = e;
-			sender = sender;
 		}
 
 		/// <summary>

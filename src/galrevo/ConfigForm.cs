@@ -53,7 +53,7 @@ namespace galrevo
     private Label labelUV10;
     private Label labelUV11;
     private Label labelUV12;
-    private Label labelUV13;
+    private Label labelRCT_B;
     private RadioButton radioButtonA1_1;
     private RadioButton radioButtonA1_2;
     private RadioButton radioButtonA1_3;
@@ -237,9 +237,9 @@ namespace galrevo
     private Label labelIncreaseFac;
     private CheckBox checkBoxHXCauto;
     private GroupBox groupBoxCoBaLP2;
-    private CheckBox checkBoxSkipPredA;
-    private CheckBox checkBoxSkipTM;
-    private CheckBox checkBoxSkipPredB;
+    private CheckBox checkBoxEnablePredA;
+    private CheckBox checkBoxEnableTM;
+    private CheckBox checkBoxEnablePredB;
     private CheckBox checkBoxEnablePredR;
     private CheckBox checkBoxConstLines;
     private GroupBox groupBoxBPC;

@@ -36,7 +36,7 @@ typedef struct
 /* the head of AutoConfig, whose offsets are fixed (src/AutoConfig.cs) */
 typedef struct
 {
-	int NrTablesSet;                     /* 0 */
+	int compressionMode;                 /* 0 */
 	int HXCtolAuto;                      /* 4 */
 	unsigned int maxTileWidth;           /* 8 */
 	int histogramType;                   /* 12 */
@@ -253,7 +253,7 @@ unsigned int GetNumColours(PicData *pd, unsigned int *maxVal)
 /*
  * Plain stand-in for the encoder, no compression: writes as Fibonacci codes width, height,
  * numChannels, bitperchan, cpal, palSize and the palette bytes, then the coding method
- * (NrTablesSet), RCT code and prediction mode of aC; when param (the external prediction's
+ * (compressionMode), RCT code and prediction mode of aC; when param (the external prediction's
  * choice) is not NULL, its six use and six bias flags, bw, bh, cxPx, cxGrad, sigma, mode and the
  * context file's name as its length and its bytes; then every sample plane by plane.
  * The remaining arguments are not used.
@@ -271,7 +271,7 @@ void EncodePic(PicData *pd, FILE *file, void *param, AutoConfig *aC, void *iF, v
 	WriteFiboToStream(bb, pd->cpal);
 	WriteFiboToStream(bb, pd->palSize);
 	for (i = 0; i < 3 * pd->palSize; i++) WriteFiboToStream(bb, pd->palette[i]);
-	WriteFiboToStream(bb, (unsigned int)aC->NrTablesSet);
+	WriteFiboToStream(bb, (unsigned int)aC->compressionMode);
 	WriteFiboToStream(bb, aC->rct_auto_pred_table);
 	WriteFiboToStream(bb, aC->rct_auto_pred_mode);
 	if (ep)
