@@ -116,26 +116,22 @@ namespace galrevo
 
     public unsafe ExternalPrediction()
     {
-      bool flag = false;
+      bool constructed = false;
       try
       {
         this.InitializeComponent();
         // Six native bools each, one per predictor (MED, Paeth, Linear, GAP, CoBALP, TM), matching
         // the six Use and Bias toggles. The caller reads them through these pointers, so they must
         // outlive the dialog's visible lifetime until Dispose.
-        bool* ptr = (bool*)Module1.@new(6u);
-        bool* ptr2 = ptr;
-        pred = ptr2;
-        bool* ptr3 = (bool*)Module1.@new(6u);
-        bool* ptr4 = ptr3;
-        bias = ptr4;
-        flag = true;
+        pred = (bool*)Module1.@new(6u);
+        bias = (bool*)Module1.@new(6u);
+        constructed = true;
       }
       finally
       {
         // If InitializeComponent or an allocation throws, the half-built form is disposed here so
         // its controls and handles are not left behind.
-        if (!flag)
+        if (!constructed)
         {
           base.Dispose(true);
         }
@@ -146,11 +142,7 @@ namespace galrevo
     {
       if (components != null)
       {
-        IDisposable disposable = components;
-        if (disposable != null)
-        {
-          disposable.Dispose();
-        }
+        components.Dispose();
       }
       // The native arrays are freed only on the disposing path; finalization alone never releases
       // them.
@@ -160,8 +152,7 @@ namespace galrevo
 
     private void InitializeComponent()
     {
-      ComponentResourceManager componentResourceManager = null;
-      componentResourceManager = new ComponentResourceManager(typeof(ExternalPrediction));
+      ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(ExternalPrediction));
       radioButtonContext = new RadioButton();
       radioButtonBlock = new RadioButton();
       buttonOK = new Button();
@@ -302,7 +293,7 @@ namespace galrevo
       checkBoxCtx.TabIndex = 9;
       checkBoxCtx.Text = "Context data from file:";
       checkBoxCtx.UseVisualStyleBackColor = true;
-      checkBoxCtx.CheckedChanged += new EventHandler(checkBox1_CheckedChanged);
+      checkBoxCtx.CheckedChanged += new EventHandler(checkBoxCtx_CheckedChanged);
       groupBoxContextParams.Controls.Add(textBoxGrad);
       groupBoxContextParams.Controls.Add(label2);
       groupBoxContextParams.Controls.Add(textBoxPX);
@@ -432,7 +423,7 @@ namespace galrevo
       checkBoxTMB.Text = "Off";
       checkBoxTMB.TextAlign = ContentAlignment.MiddleCenter;
       checkBoxTMB.UseVisualStyleBackColor = true;
-      checkBoxTMB.CheckStateChanged += new EventHandler(checkBoxTMB_CheckStateChanged);
+      checkBoxTMB.CheckStateChanged += new EventHandler(checkBoxBias_CheckStateChanged);
       checkBoxCobalpB.Appearance = Appearance.Button;
       checkBoxCobalpB.Location = new Point(171, 143);
       checkBoxCobalpB.Margin = new Padding(4);
@@ -442,7 +433,7 @@ namespace galrevo
       checkBoxCobalpB.Text = "Off";
       checkBoxCobalpB.TextAlign = ContentAlignment.MiddleCenter;
       checkBoxCobalpB.UseVisualStyleBackColor = true;
-      checkBoxCobalpB.CheckStateChanged += new EventHandler(checkBoxTMB_CheckStateChanged);
+      checkBoxCobalpB.CheckStateChanged += new EventHandler(checkBoxBias_CheckStateChanged);
       checkBoxGAPB.Appearance = Appearance.Button;
       checkBoxGAPB.Location = new Point(89, 143);
       checkBoxGAPB.Margin = new Padding(4);
@@ -452,7 +443,7 @@ namespace galrevo
       checkBoxGAPB.Text = "Off";
       checkBoxGAPB.TextAlign = ContentAlignment.MiddleCenter;
       checkBoxGAPB.UseVisualStyleBackColor = true;
-      checkBoxGAPB.CheckStateChanged += new EventHandler(checkBoxTMB_CheckStateChanged);
+      checkBoxGAPB.CheckStateChanged += new EventHandler(checkBoxBias_CheckStateChanged);
       checkBoxLinB.Appearance = Appearance.Button;
       checkBoxLinB.Location = new Point(252, 107);
       checkBoxLinB.Margin = new Padding(4);
@@ -462,7 +453,7 @@ namespace galrevo
       checkBoxLinB.Text = "Off";
       checkBoxLinB.TextAlign = ContentAlignment.MiddleCenter;
       checkBoxLinB.UseVisualStyleBackColor = true;
-      checkBoxLinB.CheckStateChanged += new EventHandler(checkBoxTMB_CheckStateChanged);
+      checkBoxLinB.CheckStateChanged += new EventHandler(checkBoxBias_CheckStateChanged);
       checkBoxPaethB.Appearance = Appearance.Button;
       checkBoxPaethB.Location = new Point(171, 107);
       checkBoxPaethB.Margin = new Padding(4);
@@ -472,7 +463,7 @@ namespace galrevo
       checkBoxPaethB.Text = "Off";
       checkBoxPaethB.TextAlign = ContentAlignment.MiddleCenter;
       checkBoxPaethB.UseVisualStyleBackColor = true;
-      checkBoxPaethB.CheckStateChanged += new EventHandler(checkBoxTMB_CheckStateChanged);
+      checkBoxPaethB.CheckStateChanged += new EventHandler(checkBoxBias_CheckStateChanged);
       checkBoxMEDB.Appearance = Appearance.Button;
       checkBoxMEDB.Location = new Point(89, 107);
       checkBoxMEDB.Margin = new Padding(4);
@@ -482,7 +473,7 @@ namespace galrevo
       checkBoxMEDB.Text = "Off";
       checkBoxMEDB.TextAlign = ContentAlignment.MiddleCenter;
       checkBoxMEDB.UseVisualStyleBackColor = true;
-      checkBoxMEDB.CheckStateChanged += new EventHandler(checkBoxTMB_CheckStateChanged);
+      checkBoxMEDB.CheckStateChanged += new EventHandler(checkBoxBias_CheckStateChanged);
       label6.AutoSize = true;
       label6.Location = new Point(33, 113);
       label6.Margin = new Padding(4, 0, 4, 0);
@@ -570,7 +561,7 @@ namespace galrevo
       buttonPresetBlock.TabIndex = 13;
       buttonPresetBlock.Text = "Opt. Block";
       buttonPresetBlock.UseVisualStyleBackColor = true;
-      buttonPresetBlock.Click += new EventHandler(buttonPreset_Click);
+      buttonPresetBlock.Click += new EventHandler(buttonPresetBlock_Click);
       buttonPresetContext.ForeColor = Color.Blue;
       buttonPresetContext.Location = new Point(122, 474);
       buttonPresetContext.Margin = new Padding(4);
@@ -618,25 +609,25 @@ namespace galrevo
     /// </summary>
     private void radioButtonContext_CheckedChanged(object sender, EventArgs e)
     {
-      bool flag = ((RadioButton)sender).Checked;
-      groupBoxContextParams.Enabled = flag;
-      groupBoxBlockSize.Enabled = !flag;
+      bool isChecked = ((RadioButton)sender).Checked;
+      groupBoxContextParams.Enabled = isChecked;
+      groupBoxBlockSize.Enabled = !isChecked;
     }
 
     private void radioButtonBlock_CheckedChanged(object sender, EventArgs e)
     {
-      bool flag = ((RadioButton)sender).Checked;
-      groupBox2.Enabled = !flag;
-      groupBoxContextParams.Enabled = !flag;
-      groupBoxBlockSize.Enabled = flag;
+      bool isChecked = ((RadioButton)sender).Checked;
+      groupBox2.Enabled = !isChecked;
+      groupBoxContextParams.Enabled = !isChecked;
+      groupBoxBlockSize.Enabled = isChecked;
     }
 
     private void radioButtonMean_CheckedChanged(object sender, EventArgs e)
     {
-      bool flag = ((RadioButton)sender).Checked;
-      groupBox2.Enabled = !flag;
-      groupBoxContextParams.Enabled = flag;
-      groupBoxBlockSize.Enabled = !flag;
+      bool isChecked = ((RadioButton)sender).Checked;
+      groupBox2.Enabled = !isChecked;
+      groupBoxContextParams.Enabled = isChecked;
+      groupBoxBlockSize.Enabled = !isChecked;
     }
 
     private void buttonAbort_Click(object sender, EventArgs e)
@@ -652,12 +643,12 @@ namespace galrevo
     /// </summary>
     private unsafe void buttonOK_Click(object sender, EventArgs e)
     {
-      uint num;
-      uint num2;
-      uint num3;
-      uint num4;
-      uint num5;
-      if (!ReadBox(textBoxWidth, label4, uint.MaxValue, out num) || !ReadBox(textBoxHeight, label3, uint.MaxValue, out num2) || !ReadBox(textBoxPX, label1, 10u, out num3) || !ReadBox(textBoxGrad, label2, 9u, out num4) || !ReadBox(textBoxSigma, label7, 20u, out num5))
+      uint blockWidth;
+      uint blockHeight;
+      uint pxValue;
+      uint gradValue;
+      uint sigmaValue;
+      if (!ReadBox(textBoxWidth, label4, uint.MaxValue, out blockWidth) || !ReadBox(textBoxHeight, label3, uint.MaxValue, out blockHeight) || !ReadBox(textBoxPX, label1, 10u, out pxValue) || !ReadBox(textBoxGrad, label2, 9u, out gradValue) || !ReadBox(textBoxSigma, label7, 20u, out sigmaValue))
       {
         return;
       }
@@ -673,11 +664,11 @@ namespace galrevo
       bias[3] = checkBoxGAPB.Checked;
       bias[4] = checkBoxCobalpB.Checked;
       bias[5] = checkBoxTMB.Checked;
-      bw = num;
-      bh = num2;
-      cxPx = num3;
-      cxGrad = num4;
-      sigma = num5;
+      bw = blockWidth;
+      bh = blockHeight;
+      cxPx = pxValue;
+      cxGrad = gradValue;
+      sigma = sigmaValue;
       blockmode = radioButtonBlock.Checked;
       meanmode = radioButtonMean.Checked;
       isctxfile = checkBoxCtx.Checked;
@@ -713,12 +704,12 @@ namespace galrevo
     /// This is the shared handler for all six bias toggles. The caption always mirrors the state,
     /// so setting Checked in code also updates the text.
     /// </summary>
-    private void checkBoxTMB_CheckStateChanged(object sender, EventArgs e)
+    private void checkBoxBias_CheckStateChanged(object sender, EventArgs e)
     {
       ((CheckBox)sender).Text = ((!((CheckBox)sender).Checked) ? "Off" : "On");
     }
 
-    private void checkBox1_CheckedChanged(object sender, EventArgs e)
+    private void checkBoxCtx_CheckedChanged(object sender, EventArgs e)
     {
       buttonCtx.Enabled = ((CheckBox)sender).Checked;
     }
@@ -755,7 +746,7 @@ namespace galrevo
       checkBoxCobalpB.Checked = false;
     }
 
-    private void buttonPreset_Click(object sender, EventArgs e)
+    private void buttonPresetBlock_Click(object sender, EventArgs e)
     {
       // This preset turns TM off, which disables the sigma box again.
       radioButtonBlock.Checked = true;
