@@ -15,21 +15,21 @@ internal partial class Module1
         // Offset is half the per-channel range minus one: with 9 at byte offset 24 it is (1 << 8)
         // - 1 = 255. The forward transform added it so chroma differences stored as unsigned
         // values stay non-negative.
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         // The loop bound is the int at byte offset 8 of the image record, read as the pixel count;
         // every plane must hold at least that many entries.
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            v = (int)g_ptr[i] - stuff1;
-            w = (int)b_ptr[i] - stuff1;
+            int luma = (int)r_ptr[i];
+            v = (int)g_ptr[i] - offset;
+            w = (int)b_ptr[i] - offset;
             // Must run before green is rebuilt, because green is derived from the adjusted v and
             // w. Arithmetic shifts floor toward minus infinity, which keeps the rounding the same
             // as in the forward step.
             v += (w >> 1);
             // Example: r=100, v=10, w=-4 gives v=8, then (16 - 4) >> 2 = 3, so green = 97.
-            g_ptr[i] = (uint)(stuff2 - ((v << 1) + w >> 2));
+            g_ptr[i] = (uint)(luma - ((v << 1) + w >> 2));
             b_ptr[i] = (uint)(w + (int)g_ptr[i]);
             // Red and blue are rebuilt from the new green, so green must be written first.
             r_ptr[i] = (uint)(v + (int)g_ptr[i]);
@@ -49,19 +49,19 @@ internal partial class Module1
         uint i;
         int v, w, t;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            v = (int)g_ptr[i] - stuff1;
+            int luma = (int)r_ptr[i];
+            v = (int)g_ptr[i] - offset;
             // Blue is subtracted from the offset here, the reverse sign of the underscore variant
             // above, so the two inverses are not interchangeable.
-            w = stuff1 - (int)b_ptr[i];
+            w = offset - (int)b_ptr[i];
 
             // t is the intermediate channel. It has to be computed before any plane is
-            // overwritten, because red is read into stuff2 and then replaced.
-            t = stuff2 - (v >> 1);
+            // overwritten, because red is read into luma and then replaced.
+            t = luma - (v >> 1);
             r_ptr[i] = (uint)(v + t);
             b_ptr[i] = (uint)(t - (w >> 1));
             // Depends on b_ptr[i] already holding the rebuilt blue value.
@@ -82,19 +82,18 @@ internal partial class Module1
         if ((uint)im->iec_type < 3U || im->transform != 110)
             return;
         uint i;
-        int v, w, x;
+        int v, w;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            v = (int)g_ptr[i] - stuff1;
+            int kept = (int)r_ptr[i];
+            v = (int)g_ptr[i] - offset;
             w = (int)b_ptr[i];
 
-            x = stuff2;
-            g_ptr[i] = (uint)x;
-            r_ptr[i] = (uint)(v + x);
+            g_ptr[i] = (uint)kept;
+            r_ptr[i] = (uint)(v + kept);
             b_ptr[i] = (uint)w;
         }
 
@@ -109,20 +108,20 @@ internal partial class Module1
         uint i;
         int v, w;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
+            int kept = (int)r_ptr[i];
             w = (int)g_ptr[i];
-            v = (int)b_ptr[i] - stuff1;
+            v = (int)b_ptr[i] - offset;
 
             g_ptr[i] = (uint)w;
 
             // Only blue carried a difference here, and the transform grew only the height, so
             // pbits is left as it is.
             b_ptr[i] = (uint)(v + w);
-            r_ptr[i] = (uint)stuff2;
+            r_ptr[i] = (uint)kept;
         }
 
         im->chroma_center--;
@@ -136,18 +135,18 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
+            int kept = (int)r_ptr[i];
             // Negated difference: the forward step stored offset minus the value, so the sign
             // flips back here.
-            w = -(int)g_ptr[i] + stuff1;
+            w = -(int)g_ptr[i] + offset;
             v = (int)b_ptr[i];
 
-            r_ptr[i] = (uint)stuff2;
-            g_ptr[i] = (uint)(w + stuff2);
+            r_ptr[i] = (uint)kept;
+            g_ptr[i] = (uint)(w + kept);
             b_ptr[i] = (uint)v;
         }
 
@@ -162,15 +161,15 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
+            int kept = (int)r_ptr[i];
             x = (int)g_ptr[i];
-            w = (-(int)b_ptr[i] + stuff1);
+            w = (-(int)b_ptr[i] + offset);
 
-            r_ptr[i] = (uint)stuff2;
+            r_ptr[i] = (uint)kept;
             g_ptr[i] = (uint)x;
             // Reads r_ptr[i] after it has been rewritten with the same value, so the order of
             // these writes does not matter.
@@ -188,17 +187,17 @@ internal partial class Module1
         uint i;
         int w, x;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            w = -(int)g_ptr[i] + stuff1;
+            int kept = (int)r_ptr[i];
+            w = -(int)g_ptr[i] + offset;
             x = (int)b_ptr[i];
 
             b_ptr[i] = (uint)x;
             g_ptr[i] = (uint)(w + x);
-            r_ptr[i] = (uint)stuff2;
+            r_ptr[i] = (uint)kept;
         }
 
         im->pbits--;
@@ -212,17 +211,17 @@ internal partial class Module1
         uint i;
         int v, x;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            v = (int)g_ptr[i] - stuff1;
+            int kept = (int)r_ptr[i];
+            v = (int)g_ptr[i] - offset;
             x = (int)b_ptr[i];
 
             b_ptr[i] = (uint)x;
             r_ptr[i] = (uint)(v + x);
-            g_ptr[i] = (uint)stuff2;
+            g_ptr[i] = (uint)kept;
         }
 
         im->pbits--;
@@ -236,17 +235,17 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            v = (int)g_ptr[i] - stuff1;
+            int kept = (int)r_ptr[i];
+            v = (int)g_ptr[i] - offset;
             w = (int)b_ptr[i];
 
             // Rounded midpoint form: green is the stored average minus half the difference.
             // Example: avg=50, v=7 gives 50 - 3 = 47, and red = 54.
-            g_ptr[i] = (uint)(stuff2 - (v >> 1));
+            g_ptr[i] = (uint)(kept - (v >> 1));
             b_ptr[i] = (uint)w;
             r_ptr[i] = (uint)(v + (int)g_ptr[i]);
         }
@@ -261,17 +260,17 @@ internal partial class Module1
             return;
         uint i;
         int v, w, x;
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
 
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
+            int kept = (int)r_ptr[i];
             x = (int)g_ptr[i];
-            w = -(int)b_ptr[i] + stuff1;
+            w = -(int)b_ptr[i] + offset;
 
             // Blue must be written before green, because green is rebuilt from it.
             b_ptr[i] = (uint)(x - (w >> 1));
-            r_ptr[i] = (uint)stuff2;
+            r_ptr[i] = (uint)kept;
             g_ptr[i] = (uint)(w + (int)b_ptr[i]);
         }
 
@@ -286,14 +285,14 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            v = ((int)g_ptr[i] - stuff1);
+            int kept = (int)r_ptr[i];
+            v = ((int)g_ptr[i] - offset);
             x = (int)b_ptr[i];
 
-            b_ptr[i] = (uint)(stuff2 - (v >> 1));
+            b_ptr[i] = (uint)(kept - (v >> 1));
             g_ptr[i] = (uint)x;
             r_ptr[i] = (uint)(v + (int)b_ptr[i]);
         }
@@ -309,17 +308,17 @@ internal partial class Module1
         uint i;
         int v, w;
 
-        int stuff1 = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
         for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
         {
-            int stuff2 = (int)r_ptr[i];
-            v = ((int)g_ptr[i] - stuff1);
-            w = ((int)b_ptr[i] - stuff1);
+            int luma = (int)r_ptr[i];
+            v = ((int)g_ptr[i] - offset);
+            w = ((int)b_ptr[i] - offset);
 
             // Weighted inverse with 8-bit fixed-point weights (29 + 86 out of 256). The shift
             // comes after the sum so that rounding matches the forward step. Red and blue depend
             // on this green value.
-            g_ptr[i] = (uint)(stuff2 - (v * 29 + w * 86 >> 8));
+            g_ptr[i] = (uint)(luma - (v * 29 + w * 86 >> 8));
             r_ptr[i] = (uint)((w + (int)g_ptr[i]));
             // Unsigned arithmetic on the rebuilt red and green. Wrap-around is possible if they
             // are large enough that 87r + 169g exceeds 32 bits.
@@ -474,7 +473,7 @@ internal partial class Module1
     {
 
         int p1, p2, p3, p4, p5, p6, p7, p8, p9;
-        int ex, tmp;
+        int tmp;
 
         p1 = *b1;
         b1 = b1 + 1;
@@ -595,8 +594,7 @@ internal partial class Module1
             (p9) += tmp;
             (p2) -= tmp;
         }
-        ex = p2;
-        return ex;
+        return p2;
     }
     /// <summary>
     /// Same network as med3x3, but the unsigned samples are reread as int. Values above
@@ -605,7 +603,7 @@ internal partial class Module1
     internal unsafe static int med3x3u(uint* b1, uint* b2, uint* b3)
     {
         int p1, p2, p3, p4, p5, p6, p7, p8, p9;
-        int ex, tmp;
+        int tmp;
 
         p1 = *(int*)b1;
         b1 = b1 + 1;
@@ -722,7 +720,6 @@ internal partial class Module1
             (p9) += tmp;
             (p2) -= tmp;
         }
-        ex = p2;
-        return ex;
+        return p2;
     }
 }
