@@ -2,8 +2,7 @@ using System.Runtime.InteropServices;
 
 /// <summary>
 /// Compression settings: proposed by the caller, shown and changed by ConfigForm, handed to EncodePic.
-/// The first fields keep fixed offsets, which the C side (stubs/SyvaRix) reads too:
-/// InsertRCT reads rct_auto_pred_table as the signed byte at offset 21.
+/// The first fields keep fixed offsets, which the C side (stubs/SyvaRix) reads too.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct AutoConfig

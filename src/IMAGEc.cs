@@ -1,8 +1,7 @@
 using System.Runtime.InteropServices;
 
 // Image record of the colour transforms: channel count, transform code, sample count and the
-// bit depths. Sequential, so the sample count is the int at byte 8 and the bit depth the int at
-// byte 24, as the inverses in Module1.InverseTransformsBAndMedians read them.
+// bit depths.
 [StructLayout(LayoutKind.Sequential)]
 unsafe struct IMAGEc
 {

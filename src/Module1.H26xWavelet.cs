@@ -131,8 +131,8 @@ partial class Module1
         // The count comes from the stream, not from NUM_BLOCK_SIZES. Every value is read so the
         // stream stays aligned, but only the first NUM_BLOCK_SIZES are stored. If the count is
         // smaller, the remaining entries keep their previous values.
-        uint C = GetFiboFromStream(bitbuf);
-        for (i = 0; i < C; i++)
+        uint numBlkSizes = GetFiboFromStream(bitbuf);
+        for (i = 0; i < numBlkSizes; i++)
         {
             // The value is truncated to a byte before it is stored.
             byte allowed = (byte)GetFiboFromStream(bitbuf);
@@ -142,8 +142,8 @@ partial class Module1
 
         // The same rule applies here. Extra intra-mode flags are consumed and dropped, and missing
         // ones leave the existing entries unchanged.
-        uint D = GetFiboFromStream(bitbuf);
-        for (i = 0; i < D; i++)
+        uint numIntraModes = GetFiboFromStream(bitbuf);
+        for (i = 0; i < numIntraModes; i++)
         {
             byte available = (byte)GetFiboFromStream(bitbuf);
             if (i < MAX_NUM_INTRA_MODES)

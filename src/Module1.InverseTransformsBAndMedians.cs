@@ -12,14 +12,13 @@ internal partial class Module1
         uint i;
         int v, w;
 
-        // Offset is half the per-channel range minus one: with 9 at byte offset 24 it is (1 << 8)
-        // - 1 = 255. The forward transform added it so chroma differences stored as unsigned
+        // Offset is half the per-channel range minus one: with 9 bits it is (1 << 8) - 1 = 255.
+        // The forward transform added it so chroma differences stored as unsigned
         // values stay non-negative.
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        // The loop bound is the int at byte offset 8 of the image record, read as the pixel count;
-        // every plane must hold at least that many entries.
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        // The loop bound is the pixel count; every plane must hold at least that many entries.
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int luma = (int)r_ptr[i];
             v = (int)g_ptr[i] - offset;
@@ -49,9 +48,9 @@ internal partial class Module1
         uint i;
         int v, w, t;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int luma = (int)r_ptr[i];
             v = (int)g_ptr[i] - offset;
@@ -84,9 +83,9 @@ internal partial class Module1
         uint i;
         int v, w;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             v = (int)g_ptr[i] - offset;
@@ -108,9 +107,9 @@ internal partial class Module1
         uint i;
         int v, w;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             w = (int)g_ptr[i];
@@ -135,9 +134,9 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             // Negated difference: the forward step stored offset minus the value, so the sign
@@ -161,9 +160,9 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             x = (int)g_ptr[i];
@@ -187,9 +186,9 @@ internal partial class Module1
         uint i;
         int w, x;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             w = -(int)g_ptr[i] + offset;
@@ -211,9 +210,9 @@ internal partial class Module1
         uint i;
         int v, x;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             v = (int)g_ptr[i] - offset;
@@ -235,9 +234,9 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             v = (int)g_ptr[i] - offset;
@@ -260,9 +259,9 @@ internal partial class Module1
             return;
         uint i;
         int v, w, x;
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
+        int offset = (1 << (im->bits - 1)) - 1;
 
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             x = (int)g_ptr[i];
@@ -285,8 +284,8 @@ internal partial class Module1
         uint i;
         int v, w, x;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        int offset = (1 << (im->bits - 1)) - 1;
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int kept = (int)r_ptr[i];
             v = ((int)g_ptr[i] - offset);
@@ -308,8 +307,8 @@ internal partial class Module1
         uint i;
         int v, w;
 
-        int offset = (1 << (*(int*)((byte*)im + 24) - 1)) - 1;
-        for (i = 0U; i < (uint)*(int*)((byte*)im + 8); ++i)
+        int offset = (1 << (im->bits - 1)) - 1;
+        for (i = 0U; i < (uint)im->pixels; ++i)
         {
             int luma = (int)r_ptr[i];
             v = ((int)g_ptr[i] - offset);

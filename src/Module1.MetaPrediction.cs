@@ -310,17 +310,17 @@ int* tp = (int*)templ;
 /// </summary>
 internal static void update_weights_e(PREDE* p_predE, ushort px, int abs_err, uint reset)
 {
-double sum, min_wRd;
-double* x4 = p_predE->weights + px*3;
+double sum, min_sq_err;
+double* w_e = p_predE->weights + px*3;
 
 	p_predE->count[px]++;
 
-	min_wRd = 9999999.0;
+	min_sq_err = 9999999.0;
 	for (var i = 0; i < 3; i++) {
 		double e = p_predE->pred[i] - abs_err;
 		p_predE->sq_err[px*3+i] = p_predE->sq_err[px*3+i] + e*e;
-		if (min_wRd>p_predE->sq_err[px*3+i])
-			min_wRd = p_predE->sq_err[px*3+i];
+		if (min_sq_err>p_predE->sq_err[px*3+i])
+			min_sq_err = p_predE->sq_err[px*3+i];
 	}
 
 	sum = 0;
@@ -328,12 +328,12 @@ double* x4 = p_predE->weights + px*3;
 		sum = sum+1.0/(p_predE->sq_err[px*3 + i] + 0.00001);
 
 	for (var i = 0; i < 3; i++)
-		x4[i] = 1 / ((p_predE->sq_err[px*3 + i] + 0.00001) * sum);
+		w_e[i] = 1 / ((p_predE->sq_err[px*3 + i] + 0.00001) * sum);
 
 	// Every reset-th occurrence of px halves the accumulated errors so the weights keep adapting.
 	// It is skipped while errors are small (min <= 1) to keep them from decaying toward zero.
 	// reset must be nonzero.
-	if (((uint) p_predE->count[px] % reset == 0) & (min_wRd > 1.0)) {
+	if (((uint) p_predE->count[px] % reset == 0) & (min_sq_err > 1.0)) {
 		for (var i = 0; i < 3; i++)
 			p_predE->sq_err[px*3+i] = p_predE->sq_err[px*3+i] * 0.5;
 	}
@@ -393,7 +393,7 @@ internal static ushort estimateNoise_CoBaLP(IMAGE* imExt, int* lptr)
 		}
 	}
 	// The result is truncated to 16 bits; a very noisy image could wrap.
-	return (ushort)(tmp_sum_lap*30 / (uint)imExt->size);
+	return (ushort)(tmp_sum_lap*30 / imExt->size);
 }
 /// <summary>
 /// MED predictor: returns min(W,N) when NW &gt;= max, max(W,N) when NW &lt;= min, and otherwise the

@@ -350,8 +350,7 @@ internal partial class Module1
 
 	internal static int abs(int _X)
 	{
-		int result = labs(_X);
-		return result;
+		return labs(_X);
 	}
 
 	internal static unsafe void merge_stacked_histogram(HIST_LIST_ELEM2* top_hist_elem, HIST_LIST_ELEM2* merged_stacked_histogram, uint* numOfHistItems, uint numOfElements)
@@ -561,7 +560,7 @@ internal partial class Module1
 		}
 		// The upper-right neighbour is 0 on the last column or first row; it is returned only
 		// through D and takes no part in the median.
-		if ((int)x == *(int*)pd - 1 || y == 0u)
+		if ((int)x == (int)pd->width - 1 || y == 0u)
 		{
 			*D = 0;
 		}
@@ -763,15 +762,15 @@ internal partial class Module1
 		{
 			for (int j = 0; j < 3; j++)
 			{
-				*(double*)((byte*)p_predE + 7224 + i * 24 + j * 8) = 1.0;
-				*(double*)((byte*)p_predE + 24 + i * 24 + j * 8) = 0.1;
+				p_predE->sq_err[i * 3 + j] = 1.0;
+				p_predE->weights[i * 3 + j] = 0.1;
 			}
-			*(double*)((byte*)p_predE + 24 + i * 24) = 0.3;
-			*(double*)((byte*)p_predE + 24 + i * 24 + 8) = 0.4;
-			*(double*)((byte*)p_predE + 24 + i * 24 + 16) = 0.4;
-			*(int*)((byte*)p_predE + 14424 + i * 4) = 0;
-			*((byte*)p_predE + 15624 + i) = 0;
+			p_predE->weights[i * 3] = 0.3;
+			p_predE->weights[i * 3 + 1] = 0.4;
+			p_predE->weights[i * 3 + 2] = 0.4;
+			p_predE->count[i] = 0;
+			p_predE->active[i] = 0;
 		}
-		*(int*)((byte*)p_predE + 15924) = 3;
+		p_predE->mode = 3;
 	}
 }

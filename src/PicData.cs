@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// A picture as the native library hands it over: samples as uint, one plane after the other
 /// (channel * size + y * width + x). The C side (stubs/SyvaRix) declares the same layout.
-/// width stays the first field: GetMEDVal reads it as the int at offset 0.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
 public unsafe struct PicData

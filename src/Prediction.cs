@@ -28,8 +28,8 @@ unsafe struct TEMPLATE_E
     public fixed int R[19];
 }
 /// <summary>
-/// Expected-error estimator state; the offsets are those init_weights_e writes to. weights, sq_err,
-/// count and active are kept per pixel value (at most 300 values).
+/// Expected-error estimator state: weights, sq_err, count and active are kept per pixel value
+/// (at most 300 values).
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 15936)]
 unsafe struct PREDE

@@ -8,7 +8,7 @@ public unsafe class ColourTransformTests
     delegate void Forward(ref IMAGEc im, ref int[] r, ref int[] g, ref int[] b);
     delegate void Inverse(IMAGEc* im, uint* r, uint* g, uint* b);
 
-    // Every forward transform of the commit with the inverse that undoes it and the code it records.
+    // Every forward transform with the inverse that undoes it and the code it records.
     static readonly (string name, Forward fwd, Inverse inv, int code)[] Pairs =
     {
         ("A9_10", Module1.RGBtoA9_10, Module1.A9_10toRGB, 107),

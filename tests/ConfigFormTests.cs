@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using galrevo;
 using Xunit;
 
-/// <summary>Settings dialog (issue 3): controls reached by name, handlers through their events.</summary>
+/// <summary>Settings dialog: controls reached by name, handlers through their events.</summary>
 public unsafe class ConfigFormTests : IDisposable
 {
     readonly AutoConfig* ac = (AutoConfig*)Marshal.AllocHGlobal(sizeof(AutoConfig));

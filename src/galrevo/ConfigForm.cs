@@ -316,10 +316,9 @@ namespace galrevo
     /// </summary>
     public unsafe void InsertRCT(AutoConfig* aC)
     {
-      // Reads the transform index as a signed byte at offset 21 of the AutoConfig block. The
-      // offset is hard-coded, so it must stay in step with the native layout of AutoConfig. The
-      // sbyte cast means stored values 128 to 255 come out negative and fall through the switch.
-      int RCT = (sbyte)*((byte*)aC + 21);
+      // Reads the transform index as a signed byte. The sbyte cast means stored values 128 to
+      // 255 come out negative and fall through the switch.
+      int RCT = (sbyte)aC->rct_auto_pred_table;
       // The stored index is one-based; after the decrement 0 selects RGB and 1 to 120 select the
       // transforms. A stored 0 becomes -1 and matches no case, as does anything above 121, so the
       // form's current choice is left as it was.
