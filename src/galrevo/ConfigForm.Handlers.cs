@@ -96,7 +96,6 @@ namespace galrevo {
 
 				checkBoxSkipRLC.Enabled = ! ((CheckBox) sender).Checked;
 				checkBoxSkipPostBWT.Enabled = ! ((CheckBox) sender).Checked;
-				checkBoxSkipRLC.Enabled = ! ((CheckBox) sender).Checked;
 				checkBoxUseZeroRLC2.Enabled = ! ((CheckBox) sender).Checked;
 			}
 		}
@@ -678,8 +677,6 @@ namespace galrevo {
 		/// on disables the controls of the other.
 		/// </summary>
 		private  void  checkBoxIndexedColours_CheckedChanged(System.Object sender, System.EventArgs e) {
-			bool checked_ = true;
-
 			CheckBox source = (CheckBox) sender;
 
 			groupBoxPaletteSorting.Enabled = source.Checked;
@@ -696,7 +693,7 @@ namespace galrevo {
 				// The indexed arithmetic option is offered only when adjacency is checked and TSIP
 				// mode is selected. When indexed colours is turned off, the else branch always
 				// disables it.
-				if (checkBoxIndexedAdjacency.Checked == checked_ && radioButtonTSIPmode.Checked == checked_)
+				if (checkBoxIndexedAdjacency.Checked && radioButtonTSIPmode.Checked)
 					checkBoxIndexedArith.Enabled = true;
 			}
 			else {

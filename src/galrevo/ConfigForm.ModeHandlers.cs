@@ -10,12 +10,10 @@ namespace galrevo
 		/// </summary>
 		private void checkBoxIndexedAdjacency_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			bool flag = true;
-			global::System.Windows.Forms.CheckBox checkBox = default(global::System.Windows.Forms.CheckBox);
-			checkBox = (global::System.Windows.Forms.CheckBox)sender;
+			global::System.Windows.Forms.CheckBox checkBox = (global::System.Windows.Forms.CheckBox)sender;
 			if (checkBox.Checked)
 			{
-				if (this.radioButtonTSIPmode.Checked == flag)
+				if (this.radioButtonTSIPmode.Checked)
 				{
 					this.checkBoxIndexedArith.Enabled = true;
 				}
@@ -26,7 +24,7 @@ namespace galrevo
 				// because its EnabledChanged handler only acts on enabling. They are restored
 				// below by hand.
 				this.checkBoxIndexedArith.Enabled = false;
-				if (this.radioButtonTSIPmode.Checked == flag)
+				if (this.radioButtonTSIPmode.Checked)
 				{
 					this.checkBoxSkipPrecoding.Enabled = true;
 					// Skipping precoding also takes away the run-length and post-BWT options. They
@@ -56,8 +54,7 @@ namespace galrevo
 		/// </summary>
 		private void checkBoxIndexedArith_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			global::System.Windows.Forms.CheckBox checkBox = default(global::System.Windows.Forms.CheckBox);
-			checkBox = (global::System.Windows.Forms.CheckBox)sender;
+			global::System.Windows.Forms.CheckBox checkBox = (global::System.Windows.Forms.CheckBox)sender;
 			byte b2;
 			byte b;
 			byte b3;
@@ -117,8 +114,7 @@ namespace galrevo
 		/// </summary>
 		private void checkBoxIndexedArith_EnabledChanged(object sender, global::System.EventArgs e)
 		{
-			global::System.Windows.Forms.CheckBox checkBox = default(global::System.Windows.Forms.CheckBox);
-			checkBox = (global::System.Windows.Forms.CheckBox)sender;
+			global::System.Windows.Forms.CheckBox checkBox = (global::System.Windows.Forms.CheckBox)sender;
 			if (checkBox.Enabled && checkBox.Checked)
 			{
 				this.groupBoxEntropyCoding.Enabled = false;
@@ -200,7 +196,6 @@ namespace galrevo
 		/// </summary>
 		private unsafe void radioButtonTSIPmode_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			bool flag = true;
 			this.groupBoxInterleavingMode.Enabled = this.radioButtonTSIPmode.Checked;
 			this.groupBoxPaletteSorting.Enabled = this.radioButtonTSIPmode.Checked;
 			this.groupBoxPostBWT.Enabled = this.radioButtonTSIPmode.Checked;
@@ -276,7 +271,7 @@ namespace galrevo
 				this.checkBoxHXC2auto.Checked = false;
 				// With an external choice selected, another step follows, so the button reads
 				// "Next" instead of "Compress".
-				if (this.radioButtonExtern.Checked == flag)
+				if (this.radioButtonExtern.Checked)
 				{
 					this.buttonOK.Text = "Next";
 				}
@@ -560,7 +555,6 @@ namespace galrevo
 		/// </summary>
 		private unsafe void radioButtonBitPlaneMode_CheckedChanged(object sender, global::System.EventArgs e)
 		{
-			bool flag = true;
 			if (this.radioButtonBitPlaneMode.Checked)
 			{
 				this.autoC->compressionMode = 5;
@@ -610,7 +604,7 @@ namespace galrevo
 			{
 				this.groupBoxBPC.Enabled = false;
 			}
-			if (this.radioButtonExtern.Checked == flag)
+			if (this.radioButtonExtern.Checked)
 			{
 				this.buttonOK.Text = "Next";
 			}
