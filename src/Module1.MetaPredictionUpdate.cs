@@ -6,9 +6,9 @@ internal partial class Module1
 	/// <summary>
 	/// Feeds the current errors of the active predictors (err2a, err2b, err_TM, err_R) into the
 	/// statistics of context px, then rebuilds that context's blending weights coeff_2a, coeff_2b,
-	/// coeff_TM and coeff_R. pred_mode is a bit set: 1 selects the 1st predictor, 2 the 2nd, 4 the 3rd and 16 the
-	/// 4th. Only the pair, triple and all-four combinations have weight rules. A mode with a single
-	/// predictor still accumulates its sums, but leaves the weights untouched.
+	/// coeff_TM and coeff_R. pred_mode is a bit set: 1 selects the 1st predictor, 2 the 2nd, 4 the
+	/// 3rd and 16 the 4th. Only the pair, triple and all-four combinations have weight rules. A mode
+	/// with a single predictor still accumulates its sums, but leaves the weights untouched.
 	/// </summary>
 	internal static unsafe void update_meta_prediction(ushort px, ushort num_contexts, META_PRED* p_m, int pred_mode, uint* count_px)
 	{
@@ -69,8 +69,9 @@ internal partial class Module1
 						b = Math.Min(16.0d, 1.0d / (a - Math.Abs((double)p_m->corr_coef_12[px])));
 						// A predictor's raw weight is the other predictor's summed absolute error
 						// over its own, raised to b. Example: S1 = 10, S2 = 20 and b = 2 give g =
-						// 4 and e = 0.25, which normalise later to coeff_2a ≈ 0.94 and coeff_2b ≈ 0.06. The
-						// more correlated the errors, the larger b and the sharper the preference.
+						// 4 and e = 0.25, which normalise later to coeff_2a ≈ 0.94 and coeff_2b ≈
+						// 0.06. The more correlated the errors, the larger b and the sharper the
+						// preference.
 						g = (float)Math.Pow(p_m->sum_abs_x2x_all[px] / p_m->sum_abs_x1x_all[px], b);
 						e = (float)Math.Pow(p_m->sum_abs_x1x_all[px] / p_m->sum_abs_x2x_all[px], b);
 					}
